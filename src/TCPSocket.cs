@@ -1,0 +1,173 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+public class TCPSocket : SocketBase
+{
+    private Socket _connection;
+
+    public event Action<SocketMessageReceivedFromServer> SocketMessageReceivedFromServer;
+
+    public event Action<CreateConnectionAsyncArgs> CreateConnectCompleted;
+
+    public event Action CloseHandler;
+
+    public event Action ConnectError;
+
+    public void CreateConnection(string serverAddress, int port)
+    {
+        // Calling this on a live connection only tears it down and raises CloseHandler; it does
+        // not reconnect.
+        if (_connection != null && _connection.Connected)
+        {
+            DisConnect();
+            return;
+        }
+
+        Debug.Log("Start create tcp connect!");
+        AddressFamily iPAddrInfo = NetCore.GetIPAddrInfo(ref serverAddress);
+
+        Debug.LogFormat("创建TCPSocket链接 [ip : {0}, port : {1}]", serverAddress, port);
+
+        _connection = new Socket(iPAddrInfo, SocketType.Stream, ProtocolType.Tcp);
+        // Turns off Nagle batching so small game messages go out at once.
+        _connection.NoDelay = true;
+        // Uses the first resolved address; DNS results with no entries will throw here.
+        IPAddress address = Dns.GetHostAddresses(serverAddress)[0];
+        IPEndPoint remoteEndPoint = new IPEndPoint(address, port);
+        _connection.BeginConnect(remoteEndPoint, Connected, _connection);
+    }
+
+    public void DisConnect()
+    {
+        if (_connection != null && _connection.Connected)
+        {
+            try
+            {
+                _connection.Shutdown(SocketShutdown.Both);
+                _connection.Close();
+                _connection = null;
+            }
+            catch
+            {
+                _connection = null;
+            }
+        }
+
+        // Raised even when there was no open connection to close.
+        if (CloseHandler != null)
+        {
+            CloseHandler();
+        }
+    }
+
+    /// <summary>
+    /// Same teardown as DisConnect, but without raising CloseHandler, so error paths do not also
+    /// report a normal close.
+    /// </summary>
+    public void ManualShutdown()
+    {
+        if (_connection != null && _connection.Connected)
+        {
+            try
+            {
+                _connection.Shutdown(SocketShutdown.Both);
+                _connection.Close();
+                _connection = null;
+            }
+            catch
+            {
+                _connection = null;
+            }
+        }
+    }
+
+    public override void SendMessageToServer(byte[] data)
+    {
+        // Sends made while disconnected are dropped silently; queued TCP requests stay pending and
+        // go out after a timeout.
+        if (_connection == null || !_connection.Connected)
+        {
+            return;
+        }
+
+        _connection.BeginSend(data, 0, data.Length, SocketFlags.None,
+            SendMessageToServerComplete, _connection);
+    }
+
+    private void SendMessageToServerComplete(IAsyncResult iar)
+    {
+        _connection.EndSend(iar);
+    }
+
+    private void Connected(IAsyncResult iar)
+    {
+        try
+        {
+            // The connecting socket arrives as the async state, because the field may have changed
+            // since BeginConnect.
+            _connection = (Socket)iar.AsyncState;
+            if (_connection.Connected)
+            {
+                _connection.EndConnect(iar);
+                // The receive buffer is allocated before CreateConnectCompleted is raised, and the
+                // first read starts after it.
+                byte[] state = new byte[66535];
+
+                if (CreateConnectCompleted != null)
+                {
+                    CreateConnectCompleted(new CreateConnectionAsyncArgs(true));
+                }
+
+                _connection.BeginReceive(state, 0, 66535, SocketFlags.None, KeepConnect, state);
+            }
+            else if (CreateConnectCompleted != null)
+            {
+                CreateConnectCompleted(new CreateConnectionAsyncArgs(false));
+                DisConnect();
+            }
+        }
+        catch (SocketException)
+        {
+            if (ConnectError != null)
+            {
+                ConnectError();
+            }
+
+            ManualShutdown();
+        }
+    }
+
+    private void KeepConnect(IAsyncResult iar)
+    {
+        try
+        {
+            int num = _connection.EndReceive(iar);
+            // A zero-byte read means the peer closed; no new receive is started, so reading stops
+            // here.
+            if (num > 0)
+            {
+                byte[] array = (byte[])iar.AsyncState;
+                if (this.SocketMessageReceivedFromServer != null && array != null)
+                {
+                    this.SocketMessageReceivedFromServer(new SocketMessageReceivedFromServer(array, num));
+                }
+
+                // Each read gets a new buffer because the previous one was handed to listeners,
+                // who may still hold it.
+                array = new byte[66535];
+                _connection.BeginReceive(array, 0, 66535, SocketFlags.None, this.KeepConnect, array);
+            }
+        }
+        catch (SocketException)
+        {
+            if (ConnectError != null)
+            {
+                ConnectError();
+            }
+
+            ManualShutdown();
+        }
+    }
+}

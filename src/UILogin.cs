@@ -1,0 +1,73 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The UI login.
+/// </summary>
+public class UILogin : UIBase
+{   
+    /// <summary>
+    /// The input.
+    /// </summary>
+    [SerializeField]
+    private InputField _input;
+
+    /// <summary>
+    /// The name of the user.
+    /// </summary>
+    string userName;
+
+    public InputField _input_role_speed;
+	public InputField _input_fps;
+	public InputField _input_360;
+
+
+	public string fpsSetting;
+	public string speedSetting;
+	public string split360;
+
+
+    /// <summary>
+    /// Start this instance.
+    /// </summary>
+    public override void Start()
+    {
+        base.Start();
+		_input_fps.text = fpsSetting;
+		_input_role_speed.text = speedSetting;
+		_input_360.text = split360;
+    }
+
+	/// <summary>
+	/// 显示
+	/// </summary>
+	public override void OnShow ()
+	{
+		
+	}
+
+
+    /// <summary>
+    /// Raises the input value event.
+    /// </summary>
+    public void OnInputValue()
+    {
+        userName = _input.text;
+    }
+
+    /// <summary>
+    /// Raises the button login click event.
+    /// </summary>
+    public void OnBtnLoginClick()
+    {
+        userName = _input.text;
+		GameRuleCore.SetFPSAndSpeed (int.Parse(_input_fps.text), float.Parse(_input_role_speed.text), int.Parse(_input_360.text));
+        if (string.IsNullOrEmpty(userName))
+        {
+            SingletonUnity<PromptCore>.Instance.ShowTempTip("您还没有给自己取名字哦！");
+            return;
+        }
+
+        SingletonUnity<LoginCore>.Instance.RequirNikeName(userName);
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+/// <summary>
+/// Holds received bytes and how many of them are valid.
+/// </summary>
+public class UdpReceiveArgs : EventArgs
+{
+    public byte[] Message { get; private set; }
+
+    public int BytesTransferred { get; set; }
+
+    public UdpReceiveArgs(byte[] data, int dataSize)
+    {
+        Message = data;
+        BytesTransferred = dataSize;
+    }
+}

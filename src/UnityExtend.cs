@@ -10,3 +10,14 @@ public static class UnityExtend
 		return new Vector2(v.x, v.y);
 	}
 }
+
+public static class SpineExtend
+{
+	/// <summary>
+	/// Destroys the object that carries the animation component.
+	/// </summary>
+	public static void Destroy(this Spine.Unity.IAnimationStateComponent sa)
+	{
+		Object.Destroy(((Component)sa).gameObject);
+	}
+}

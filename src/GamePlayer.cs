@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using FrameTime;
 
 /// <summary>
 /// 玩家实体
@@ -443,7 +442,7 @@ public class GamePlayer : IntelligentEntity
 		{
 			// Left goes negative once the timer has expired, so it is clamped to 0. The ratio then
 			// falls from 1 right after a rescue to 0 when the rescue is ready again.
-			float left = Math.Max(_timerRescure.Left.ToSeconds(), 0);
+			float left = Math.Max(FrameTime.ToSeconds(_timerRescure.Left), 0);
 			return left / EEntityNumeric.RescureCooling;
 		}
 	}
@@ -986,7 +985,7 @@ public class GamePlayer : IntelligentEntity
 				// The scatter direction comes from the item ID and the current frame tick, so it
 				// is reproducible within a frame and is not normalised.
 				dir.x = Mathf.Sin (item.ID);
-				dir.y = Mathf.Cos (item.ID + FrameTime.FrameTime.Tick);
+				dir.y = Mathf.Cos (item.ID + FrameTime.Tick);
 				SingletonUnity<GameCore>.Instance.AddItem (item, Position, dir);
 			}
 		}
@@ -1223,7 +1222,7 @@ public class GamePlayer : IntelligentEntity
 			// negative value leaves the prompt untouched.
 			if (left > 0)
 			{
-				string tip = ((int)left.ToSeconds()).ToString();
+				string tip = ((int)FrameTime.ToSeconds(left)).ToString();
 				SingletonUnity<PromptCore>.Instance.ShowSceneTip(tip);
 			}
 			else if (left == 0)

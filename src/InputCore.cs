@@ -10,11 +10,6 @@ public struct EInputMask
     public static int Move = 15;
 }
 
-public enum EInputAbiltySite
-{
-    Zero = 0,
-}
-
 public class InputCore : Singleton<InputCore>
 {
     public class UnpackedInput

@@ -3,9 +3,9 @@ using System;
 
 
     /// <summary>
-    /// 用于标识所有回包数据类
+    /// 用于标识所有回包处理方法
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Method)]
     public class NetBack : Attribute
     {
 

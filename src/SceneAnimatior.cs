@@ -46,6 +46,6 @@ public class SceneAnimatior : MonoBehaviour
     {
         // The coroutine only advances here, once per frame, instead of through Unity's
         // StartCoroutine.
-        _curRoutine.Step();
+        _curRoutine.MoveNext();
     }
 }

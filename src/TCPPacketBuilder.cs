@@ -1,4 +1,3 @@
-using NetCore;
 
 /// <summary>
 /// 包的构造器

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NetCore;
 
 /// <summary>
 /// 客户端解析数据包的类 （事件总线）

@@ -1,4 +1,3 @@
-using NetCore;
 using UnityEngine;
 using netprotocol;
 /// <summary>

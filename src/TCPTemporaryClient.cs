@@ -1,5 +1,4 @@
 using netprotocol;
-using NetCore;
 using UnityEngine;
 
 

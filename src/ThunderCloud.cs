@@ -210,10 +210,10 @@ public class ThunderCloud : IntelligentEntity
 			Position = Vector2.Lerp(Position, targetPos, _followHostileRatio);
 			// An attack starts only when the cloud is within 0.3 of the target point and the
 			// cooldown tick has been reached.
-			if (isAtPosition(targetPos, 0.3f) && FrameTime.FrameTime.Tick >= _nextAttackTick)
+			if (isAtPosition(targetPos, 0.3f) && FrameTime.Tick >= _nextAttackTick)
 			{
 				_currentState = State_Attack;
-				_attackDelayTick = FrameTime.FrameTime.NextTick(_attackDelay);
+				_attackDelayTick = FrameTime.NextTick(_attackDelay);
 			}
 		}
 		else
@@ -229,7 +229,7 @@ public class ThunderCloud : IntelligentEntity
 	{
 		// Damage waits until the attack delay has passed, so the strike lines up with the
 		// animation.
-		if (FrameTime.FrameTime.Tick > _attackDelayTick)
+		if (FrameTime.Tick > _attackDelayTick)
 		{
 			// attack
 			var closestPlayers = Singleton<EntityManager>.Instance.FindAllInRange<GamePlayer>(Position - _offset, _attackRange, _searchFilter);
@@ -243,10 +243,10 @@ public class ThunderCloud : IntelligentEntity
 			}
 
             // refresh cd
-            _nextAttackTick = FrameTime.FrameTime.NextTick(_CD);
+            _nextAttackTick = FrameTime.NextTick(_CD);
 			// The wait is padded by 10% beyond the animation length so the attack finishes before
 			// the cloud returns to idle.
-			_attackEndTick = FrameTime.FrameTime.NextTick(_animate.Duration("attack") * 1.1F);
+			_attackEndTick = FrameTime.NextTick(_animate.Duration("attack") * 1.1F);
 			_currentState = State_WaitAttackingEnd;
 
 			// anima
@@ -267,7 +267,7 @@ public class ThunderCloud : IntelligentEntity
 	{
 		// This compares for exact equality, so the state changes only if this update runs on
 		// exactly that tick.
-		if (FrameTime.FrameTime.Tick == _attackEndTick)
+		if (FrameTime.Tick == _attackEndTick)
 		{
 			_animate.Play("idle", true, true);
 			_currentState = State_Follow;

@@ -1,6 +1,3 @@
-using Game;
-using Net;
-using Protocol;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -26,7 +26,7 @@ public class UIMissionBase : MonoBehaviour
     public void Init(data_cs data)
     {
         // data.mID must exist in missionTabel; a missing key throws.
-        missionTabelProp m = missionTabel._tabel[data.mID] as missionTabelProp;
+        missionTabelProp m = missionTabel._tabel[data.mID];
         missionId = m.id;
         state = data.mStatus;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameBase;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using GameBase;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -117,6 +117,11 @@ namespace UnityEngine
             return type.IsInstanceOfType(o) ? o : null;
         }
 
+        public Object LoadAsset(string assetName)
+        {
+            return LoadAsset(assetName, typeof(Object));
+        }
+
         public T LoadAsset<T>(string assetName) where T : Object
         {
             return LoadAsset(assetName, typeof(T)) as T;
@@ -128,6 +133,11 @@ namespace UnityEngine
             r._asset = LoadAsset(assetName, type);
             r._isDone = true;
             return r;
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string assetName)
+        {
+            return LoadAssetAsync(assetName, typeof(Object));
         }
 
         public AssetBundleRequest LoadAssetAsync<T>(string assetName) where T : Object

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The main menu's received-message area.
+/// </summary>
+public class UIRecieveMsg : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Asset holding the rows of missionTabel.
+/// </summary>
+public class missionTabelScriptData : ScriptableObject
+{
+    public List<missionTabelProp> List;
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Asset holding the rows of rankTabel.
+/// </summary>
+public class rankTabelScriptData : ScriptableObject
+{
+    public List<rankTabelProp> List;
+}

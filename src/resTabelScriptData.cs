@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Asset holding the resource table: id, path and name of every asset loaded through AssetsManager.
+/// The resource table: every asset the game loads, by id and by path.
 /// </summary>
 public class resTabelScriptData : ScriptableObject
 {

@@ -1,0 +1,37 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The built-in resource table, the config tables and the views load through AssetsManager and
+/// LoaderBase, as the start-up resource check does.
+/// </summary>
+public class TablesTests
+{
+    private class Runner : MonoBehaviour
+    {
+    }
+
+    private static IEnumerator check()
+    {
+        yield return Singleton<AssetsManager>.Instance.Init();
+        yield return Singleton<AssetsManager>.Instance.SetCurResLst();
+    }
+
+    [Fact]
+    public void ResourceTableTablesAndViewsLoad()
+    {
+        PathManager.Init();
+        new GameObject("runner").AddComponent<Runner>().StartCoroutine(check());
+        Assert.True(EngineLoop.RunUntil(() => Singleton<AssetsManager>.Instance.CurResLst != null, 1f));
+
+        Assert.True(Singleton<AssetsManager>.Instance.HaveResByID(PathManager.ReslstID));
+        Assert.True(Singleton<AssetsManager>.Instance.HaveResByID(8326));
+        Assert.Equal(5, LoaderBase.LoadAsset<heroTabelScriptData>("Data/heroTabel").List.Count);
+        Assert.Contains(LoaderBase.LoadAsset<missionTabelScriptData>("Data/missionTabel").List, m => m.id == 12);
+        Assert.Equal("Stealth", LoaderBase.LoadAsset<itemTabelScriptData>("Data/itemTabel").List[3].id);
+        Assert.NotNull(LoaderBase.LoadAsset<AudioClip>("Sound/Win"));
+        Assert.NotNull(LoaderBase.CreateObj<UITalk>("UI/UITalkWindow"));
+        Assert.NotNull(((GameObject)Resources.Load("UI/UISkinView")).GetComponent<UIHeroSkinInfo>().skinName);
+    }
+}

@@ -22,6 +22,7 @@ public class TablesTests
     public void ResourceTableTablesAndViewsLoad()
     {
         PathManager.Init();
+        int logged = Debug.Lines.Count;
         new GameObject("runner").AddComponent<Runner>().StartCoroutine(check());
         Assert.True(EngineLoop.RunUntil(() => Singleton<AssetsManager>.Instance.CurResLst != null, 1f));
 
@@ -33,5 +34,6 @@ public class TablesTests
         Assert.NotNull(LoaderBase.LoadAsset<AudioClip>("Sound/Win"));
         Assert.NotNull(LoaderBase.CreateObj<UITalk>("UI/UITalkWindow"));
         Assert.NotNull(((GameObject)Resources.Load("UI/UISkinView")).GetComponent<UIHeroSkinInfo>().skinName);
+        Assert.DoesNotContain(Debug.Lines.GetRange(logged, Debug.Lines.Count - logged), l => l.StartsWith("Error"));
     }
 }

@@ -19,8 +19,13 @@ public enum EEntityStatus
     NoItem = 1 << 6,   //不能使用道具
     NoSuperSkill = 1 << 7,   //不能使用大招
     /// <summary>
-    /// The highest bit used is 1 &lt;&lt; 8; a new status needs the next unused bit, not the next
+    /// The highest bit used is 1 &lt;&lt; 13; a new status needs the next unused bit, not the next
     /// integer.
     /// </summary>
     ChangeToSheep = 1 << 8,   //变成小绵羊
+    AutoRebirth = 1 << 9,
+    Buff_Shield = 1 << 10,
+    Invincible = 1 << 11,
+    BeInvincible = 1 << 12,
+    Frozen = 1 << 13,
 }

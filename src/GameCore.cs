@@ -215,7 +215,7 @@ public class GameCore : SingletonUnity<GameCore>
             ApplyPlayerInput( _playerDic[i] , frame.frameInputs[i] );
         }
 
-        EntityManager.Instance.OnUpdate();
+        EntityManager.Instance.OnUpdate(_log);
         // Physics advances by the fixed network step, for example 1/15 s at 15 FPS, and not by
         // render time, so all clients stay in step.
         PhysicsWorld.Instance.Space.Step( 1 / (float)RoomCore.Instance.FPS );

@@ -212,7 +212,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
 
             // Only root points drop players who left, got stunned, turned to sheep or died. A root
             // left with no players fails along with all of its sub points.
-            if( point.Type == OccupyPoint.PointType.RootPoint )
+            if( point.Type == OccupyPoint.PointType.MainPoint )
             {
                 for (int i = 0; i < playerLst.Count; ++i)
                 {
@@ -236,7 +236,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
                 {
                     point.EndOccupying();
                     occupyFailedLst.Add(point);
-                    if (point.Type == OccupyPoint.PointType.RootPoint)
+                    if (point.Type == OccupyPoint.PointType.MainPoint)
                     {
                         for (int k = 0; k < point.SubPointLst.Count; ++k)
                         {
@@ -290,7 +290,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
                 cancelOccupyPoint(point, (OccupyPoint op) => {
                     //根节点势力可能会恢复，所以水晶的势力状态要到
                     //断开所有连在一起的箭头后，重新计算
-                    OccupyPoint[] wayArr = MapCore.Instance.LinkWays(op, queryPointOccupyingCamp(op));
+                    OccupyPoint[] wayArr = MapCore.Instance.LinkWays(op, queryPointOccupyingCamp(op), null);
 
                     bool isShake = false;
                     if (itr.Current.Value.Contains(GameCore.Instance.Master))

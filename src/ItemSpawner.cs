@@ -107,7 +107,7 @@ public class ItemSpawner : Entity
 			if (_item != null)
 			{
 				_item.RelationId = ID;
-				SingletonUnity<GameCore>.Instance.AddItem(_item, Position);
+				SingletonUnity<GameCore>.Instance.AddItem(_item, Position, Vector2.zero);
 			}
 		}
 	}

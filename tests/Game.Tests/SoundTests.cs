@@ -1,0 +1,37 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class SoundTests
+{
+    private class Runner : MonoBehaviour
+    {
+    }
+
+    private static IEnumerator loadResourceTable()
+    {
+        yield return Singleton<AssetsManager>.Instance.Init();
+        yield return Singleton<AssetsManager>.Instance.SetCurResLst();
+    }
+
+    [Fact]
+    public void MainMenuMusicFadesInThroughTheMusicPlayerAndButtonsSoundThroughTheSoundManager()
+    {
+        EngineLoop.Reset();
+        PathManager.Init();
+        Runner runner = new GameObject("runner").AddComponent<Runner>();
+        runner.StartCoroutine(loadResourceTable());
+        EngineLoop.Run(0.1f);
+
+        runner.StartCoroutine(new MainMenuStatus().Init());
+        EngineLoop.Run(1f);
+        AudioSource music = SingletonUnity<MusicManager>.Instance.GetMusicEmitter().GetComponent<AudioSource>();
+        Assert.Equal("ui_x01", music.clip.name);
+        Assert.True(music.isPlaying);
+        Assert.InRange(music.volume, 0.2f, 0.5f);
+
+        new GameObject("button").AddComponent<MyButton>().OnPointerClick(new PointerEventData());
+        Assert.Equal("Landchange", SingletonUnity<SoundManager>.Instance.GetComponent<AudioSource>().LastOneShot.name);
+    }
+}

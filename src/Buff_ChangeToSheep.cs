@@ -11,7 +11,7 @@ public class Buff_ChangeToSheep : BuffBase
     /// Applied and removed as one set, so any of these flags held before the buff are cleared on
     /// exit too.
     /// </summary>
-    private static EEntityStatus _buffStatus = EEntityStatus.Invincible | EEntityStatus.BeInvincible | EEntityStatus.Frozen;
+    private static EEntityStatus _buffStatus = EEntityStatus.ChangeToSheep | EEntityStatus.Invincible | EEntityStatus.BeInvincible | EEntityStatus.Frozen;
 
     private GamePlayer      _target;
     private int             _reHp;

@@ -117,8 +117,7 @@ public class GameCore : SingletonUnity<GameCore>
 
         if( info.isHuman )
         {
-            // Only humans are keyed by info.index, and a duplicate index throws. Step reads this
-            // dictionary with keys 0..Count-1, so human indices must be contiguous from zero.
+            // Only humans are keyed by info.index, their seat, and a duplicate index throws.
             _playerDic.Add( info.index , player );
         }
         return player;
@@ -208,11 +207,10 @@ public class GameCore : SingletonUnity<GameCore>
     {
         FrameTime.Step();
 
-        for( int i = 0; i < _playerDic.Count; ++i )
+        foreach( KeyValuePair<int, GamePlayer> seat in _playerDic )
         {
-            // frameInputs[i] must correspond to the human with index i, matching the keys set in
-            // AddPlayer.
-            ApplyPlayerInput( _playerDic[i] , frame.frameInputs[i] );
+            // frameInputs is by seat, and AddPlayer keys each human by its seat.
+            ApplyPlayerInput( seat.Value , frame.frameInputs[seat.Key] );
         }
 
         EntityManager.Instance.OnUpdate(_log);

@@ -141,12 +141,11 @@ public class UDPSocket : SocketBase
 
     public void Close()
     {
-        // Stops the loop before the thread is interrupted and aborted.
+        // Stops the loop and waits for the thread to leave it before the socket is closed.
         _running = false;
         if (ReceiveThread != null)
         {
-            ReceiveThread.Interrupt();
-            ReceiveThread.Abort();
+            ReceiveThread.Join();
         }
 
         ReceiveThread = null;

@@ -50,8 +50,8 @@ public class UIGame : UIBase
 
 
     /// <summary>
-    /// Remaining cooldown per slot in seconds. A slot can be used only once this drops below zero,
-    /// so a slot whose cooldown is zero is usable after the first frame's decrement.
+    /// Remaining cooldown per slot in seconds. A slot can be used once this is down to zero or
+    /// below, so a slot whose cooldown is zero is always usable.
     /// </summary>
     private float item_button_01_cooldown_now = 0;
     private float item_button_02_cooldown_now = 0;
@@ -415,7 +415,7 @@ public class UIGame : UIBase
         {
             return;
         }
-        if (item_button_01_cooldown_now < 0 && item_01_can_use)
+        if (item_button_01_cooldown_now <= 0 && item_01_can_use)
         {
             Singleton<InputCore>.Instance.SetInputSite(EInputAbiltySite.Site1);
             item_01_can_use = false;
@@ -429,7 +429,7 @@ public class UIGame : UIBase
         {
             return;
         }
-        if (item_button_02_cooldown_now < 0 && item_02_can_use)
+        if (item_button_02_cooldown_now <= 0 && item_02_can_use)
         {
             Singleton<InputCore>.Instance.SetInputSite(EInputAbiltySite.Site2);
             item_02_can_use = false;

@@ -128,6 +128,17 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c._goOwner = this;
+            if (c is UI.Graphic && !(transform is RectTransform))
+            {
+                // A UI graphic requires a RectTransform: the engine puts one in the Transform's place.
+                RectTransform rt = new RectTransform();
+                rt._goOwner = this;
+                rt.CopyLocal(transform);
+                Transform parent = transform.parent;
+                transform.SetParentRaw(null);
+                _components[0] = rt;
+                rt.SetParentRaw(parent);
+            }
             _components.Add(c);
             return c;
         }

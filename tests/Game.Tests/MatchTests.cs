@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Match jobs on the test level: each seat's input, carried by the room's frames, drives its
+/// player through GameCore.Step. Seat 0 is this client's player, in camp A at (-5, 0); seat 1 is
+/// camp B at (5, 0).
+/// </summary>
+public class MatchTests
+{
+    private static readonly int None = 0, Attack = MatchLevel.Input(Vector2.zero, EInputAbiltySite.Attack);
+    private static readonly int Super = MatchLevel.Input(Vector2.zero, EInputAbiltySite.Super);
+    private static readonly int Left = MatchLevel.Input(Vector2.left), Right = MatchLevel.Input(Vector2.right);
+    private static readonly int Up = MatchLevel.Input(Vector2.up), Down = MatchLevel.Input(Vector2.down);
+
+    private static List<Bullet> Bullets
+    {
+        get { return EntityManager.Instance.Find<Bullet>(); }
+    }
+
+    [Fact]
+    public void EachSeatMovesByItsOwnInput()
+    {
+        // Seat 1 is a bot, as the server fills a room, so the humans' seats are 0 and 2.
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, -3, 3 }))
+        {
+            Vector2 a = m.Player(0).Position, c = m.Player(2).Position;
+            m.Play(10, Down, None, Right);
+            Assert.Equal(0f, (new Vector2(a.x, a.y - 2.1f) - m.Player(0).Position).magnitude, 3);
+            Assert.Equal(0f, (new Vector2(c.x + 2f, c.y) - m.Player(2).Position).magnitude, 3);
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Fact]
+    public void NormalSkillThrowsAHammerAtTheNearestEnemyThatStunsIt()
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3 }))
+        {
+            m.Play(1, Attack);
+            Assert.IsType<Bullet_Hammer>(Assert.Single(Bullets));
+            Assert.Equal(EGameCamp.A, Bullets[0].Camp);
+            Assert.True(m.PlayUntil(() => m.Player(1).CheckStatus(EEntityStatus.Stun), 1f));
+            Assert.Empty(Bullets);
+            m.Wait(1.6f);
+            Assert.False(m.Player(1).CheckStatus(EEntityStatus.Stun));
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    [InlineData(5)]
+    public void SuperSkillOfEachHeroWithFullEnergy(int hero)
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { hero, 3 }))
+        {
+            GamePlayer me = m.Player(0), enemy = m.Player(1);
+            // The enemy comes within 3 units, in line with the caster.
+            m.Play(35, None, Left);
+            Assert.True(me.isSuperSkillEnergyFull);
+            m.Play(1, Super);
+            Assert.Equal(0, me.SuperSkillEnergy);
+            switch (hero)
+            {
+                case 1: // a shadow of the ninja, a bot of its camp, once the cast animation ends
+                    m.Wait(1.2f);
+                    GamePlayer shadow = EntityManager.Instance.Find<GamePlayer>().Find(p => p != me && p.RelationId == me.ID);
+                    Assert.IsType<GameBot>(shadow);
+                    Assert.Equal(EGameCamp.A, shadow.Camp);
+                    break;
+                case 2: // four rugby balls; the one thrown at the enemy stuns it and flies on
+                    Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.Stun), 2f));
+                    Assert.Equal(4, Bullets.FindAll(b => b is Bullet_Rugby).Count);
+                    break;
+                case 3: // three hit points and a body to match
+                    m.Wait(0.5f);
+                    Assert.Equal(3, me.CurHp);
+                    Assert.Equal(1.4f, me.Trans.localScale.x, 3);
+                    break;
+                case 4: // enemies in range become sheep
+                    Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.ChangeToSheep), 1f));
+                    Assert.Equal("sheep_B_None", enemy.Skin.name);
+                    break;
+                case 5: // a thunder cloud that strikes the enemy
+                    Assert.Single(EntityManager.Instance.Find<ThunderCloud>());
+                    Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.Stun), 4f));
+                    break;
+            }
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Fact]
+    public void ItemsArePickedUpByWalkingOverThemAndUsedFromTheirSlots()
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3 }, (-5, -3, "Hammer"), (-5, -4, "Mine"), (-5, 3, "Shield"), (-5, 4, "Stealth")))
+        {
+            UIGame ui = (UIGame)UIManager.Instance.GetUI(EUIType.UIGame);
+            GamePlayer me = m.Player(0);
+            m.Wait(0.7f);
+            m.Play(21, Down);
+            Assert.Equal(2, me.Inventory.ListItem().Count);
+            m.Play(1, MatchLevel.Input(ui.OnItemButtonPress_01));
+            Assert.IsType<Bullet_Hammer>(Assert.Single(Bullets));
+            m.Wait(0.6f);
+            m.Play(1, MatchLevel.Input(ui.OnItemButtonPress_02));
+            Assert.Contains(Bullets, b => b is Bullet_Mine && b.Camp == EGameCamp.A);
+            Assert.Empty(me.Inventory.ListItem());
+
+            m.Wait(0.6f);
+            m.Play(40, Up);
+            Assert.Equal(2, me.Inventory.ListItem().Count);
+            m.Play(1, MatchLevel.Input(ui.OnItemButtonPress_01));
+            Assert.True(me.CheckStatus(EEntityStatus.Shield));
+            m.Wait(0.6f);
+            m.Play(1, MatchLevel.Input(ui.OnItemButtonPress_02));
+            Assert.True(me.CheckStatus(EEntityStatus.Stealth));
+            Assert.Empty(me.Inventory.ListItem());
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Fact]
+    public void CapturingAPointLinksTheWalkwaysToItsSubPointAndEachLinkScores()
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3 }))
+        {
+            m.Play(24, Right);
+            m.Play(15, Up);
+            Assert.Equal(OccupyPoint.Status.Occupying, m.MainPoint.CurStatus);
+            m.Wait(1.1f);
+            Assert.Equal(EGameCamp.A, m.MainPoint.GameCamp);
+            Assert.Equal(EGameCamp.A, m.Sub.GameCamp);
+            Assert.Equal(1, m.MainPoint.CurLevel);
+            // One capture for the point and one for its sub point.
+            Assert.Equal(2, m.Player(0).PlayerInfo.OccupySucceedCount);
+            m.Wait(1f);
+            Assert.All(m.Ways, w => Assert.Equal(EGameCamp.A, w.GameCamp));
+            Assert.Equal(3, GameRuleCore.Instance.GameCampInfoDic[(int)EGameCamp.A].Score);
+            Assert.Empty(m.Errors());
+        }
+    }
+}

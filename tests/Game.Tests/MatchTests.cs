@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -142,6 +143,148 @@ public class MatchTests
             m.Wait(1f);
             Assert.All(m.Ways, w => Assert.Equal(EGameCamp.A, w.GameCamp));
             Assert.Equal(3, GameRuleCore.Instance.GameCampInfoDic[(int)EGameCamp.A].Score);
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    /// <summary>
+    /// Seat 0 walks 2 units from its home, seat 2, its friend, to just below it; seat 1 comes within
+    /// 3 units and stuns seat 0 with a hammer.
+    /// </summary>
+    private static void stunSeat0(MatchLevel m)
+    {
+        m.Play(10, Right, Left, Right);
+        m.Play(5, None, Left, Down);
+        m.Play(10, None, Left, None);
+        m.Play(1, None, Attack, None);
+        Assert.True(m.PlayUntil(() => m.Player(0).CheckStatus(EEntityStatus.Stun), 1f));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void StunnedPlayerDiesAtAnEnemysSecondTouchOrIsRescuedByAFriendsTouch(bool friendComes)
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3, 4 }))
+        {
+            GamePlayer me = m.Player(0), enemy = m.Player(1), friend = m.Player(2);
+            stunSeat0(m);
+            if (friendComes)
+            {
+                Assert.True(m.PlayUntil(() => !me.CheckStatus(EEntityStatus.Stun), 0.5f, None, None, Up));
+                Assert.False(me.CheckStatus(EEntityStatus.Dead));
+                Assert.True(friend.RescureCoolingRatio > 0.9f);
+            }
+            else
+            {
+                Assert.True(m.PlayUntil(() => me.CheckStatus(EEntityStatus.Dead), 1.2f, None, Left, None));
+                Assert.False(me.gameObject.activeSelf);
+                Assert.Equal(1, enemy.PlayerInfo.KillingCount);
+                Assert.Equal(1, me.PlayerInfo.DeathCount);
+            }
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Fact]
+    public void KilledPlayerRespawnsAtHomeWithTheRebirthBuff()
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3, 4 }))
+        {
+            GamePlayer me = m.Player(0);
+            stunSeat0(m);
+            Assert.True(m.PlayUntil(() => me.CheckStatus(EEntityStatus.Dead), 1.2f, None, Left, None));
+            m.Wait(2.8f);
+            Assert.True(me.CheckStatus(EEntityStatus.Dead));
+            Assert.True(m.PlayUntil(() => !me.CheckStatus(EEntityStatus.Dead), 0.5f));
+            Assert.Equal(MatchLevel.SpawnA, me.Position);
+            Assert.False(me.isTouchable());
+            m.Wait(3.1f);
+            Assert.True(me.isTouchable());
+            Assert.True(me.gameObject.activeSelf);
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Theory]
+    [InlineData("Shield")]
+    [InlineData("Stealth")]
+    [InlineData("ChangeToSheep")]
+    [InlineData("Rebirth")]
+    public void EachBuffsEffect(string buff)
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3 }))
+        {
+            GamePlayer me = m.Player(0), enemy = m.Player(1);
+            m.Play(35, None, Left);
+            switch (buff)
+            {
+                case "Shield": // absorbs one hit
+                    me.AddBuff(buff);
+                    m.Wait(0.5f);
+                    m.Play(1, None, Attack);
+                    m.Wait(1f);
+                    Assert.False(me.CheckStatus(EEntityStatus.Stun));
+                    Assert.False(me.CheckStatus(EEntityStatus.Shield));
+                    m.Play(1, None, Attack);
+                    Assert.True(m.PlayUntil(() => me.CheckStatus(EEntityStatus.Stun), 1f));
+                    break;
+                case "Stealth": // hidden from the enemy's side, and out of its touches' reach
+                    enemy.AddBuff(buff);
+                    Assert.False(enemy.gameObject.activeSelf);
+                    m.Play(20, None, Left);
+                    Assert.False(me.CheckStatus(EEntityStatus.Stun) || enemy.CheckStatus(EEntityStatus.Stun));
+                    break;
+                case "ChangeToSheep": // a slow sheep that stuns no one it touches
+                    enemy.AddBuff(buff);
+                    Assert.Equal(enemy.Property.Speed * 0.7f, enemy.Speed, 3);
+                    Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.Stun), 2f, None, Left));
+                    Assert.False(me.CheckStatus(EEntityStatus.Stun));
+                    break;
+                case "Rebirth": // while it lasts, hammers and touches pass the player by
+                    me.AddBuff(buff);
+                    m.Play(1, None, Attack);
+                    m.Play(20, None, Left);
+                    Assert.False(me.CheckStatus(EEntityStatus.Stun) || enemy.CheckStatus(EEntityStatus.Stun));
+                    Assert.False(me.isTouchable());
+                    m.Wait(2f);
+                    Assert.True(me.isTouchable());
+                    break;
+            }
+            Assert.Empty(m.Errors());
+        }
+    }
+
+    [Theory]
+    [InlineData(4, "Hammer", 1, 0)]
+    [InlineData(2, "Rugby", 2, 4)]
+    [InlineData(4, "Mine", 1, 0)]
+    public void EachBulletStunsTheEnemiesItMeets(int hero, string bullet, int stunned, int flying)
+    {
+        // Two enemies in line, 3 and 5 units from seat 0; seat 2, its friend, keeps out of the way.
+        using (MatchLevel m = MatchLevel.Start(new[] { hero, 3, 3, 3 }))
+        {
+            m.Play(25, None, Left, Down, Left);
+            m.Play(10, None, Left, None, None);
+            switch (bullet)
+            {
+                case "Hammer": // consumed by the first enemy it meets
+                    m.Play(1, Attack);
+                    m.Wait(1f);
+                    break;
+                case "Rugby": // flies through both
+                    m.Play(1, Super);
+                    m.Wait(1.5f);
+                    break;
+                case "Mine": // laid as the Mine item lays it; the enemies walk onto it
+                    GameCore.Instance.AddBullet(bullet, m.Player(0));
+                    m.Play(10, Up);
+                    Assert.True(m.PlayUntil(() => Bullets.Count == 0, 2f, None, Left, None, Left));
+                    break;
+            }
+            Assert.True(m.Player(1).CheckStatus(EEntityStatus.Stun));
+            Assert.Equal(stunned, new[] { m.Player(1), m.Player(3) }.Count(p => p.CheckStatus(EEntityStatus.Stun)));
+            Assert.Equal(flying, Bullets.Count);
             Assert.Empty(m.Errors());
         }
     }

@@ -169,5 +169,9 @@ public class TCPSocket : SocketBase
 
             ManualShutdown();
         }
+        catch (Exception)
+        {
+            // A read still pending when its socket was shut down for a reconnect ends here.
+        }
     }
 }

@@ -12,6 +12,7 @@ public static class GameSession
 {
     private static readonly string Root = FindRoot();
     private static readonly object ServerLock = new object();
+    private static readonly System.Collections.Generic.Dictionary<int, Process> Servers = new System.Collections.Generic.Dictionary<int, Process>();
 
     private static string FindRoot()
     {
@@ -40,12 +41,12 @@ public static class GameSession
     }
 
     /// <summary>Starts a server stand-in on these ports unless one already listens there.</summary>
-    public static void EnsureServer(int tcpPort, int udpPort)
+    public static Process EnsureServer(int tcpPort, int udpPort)
     {
         lock (ServerLock)
         {
             if (Listening(tcpPort))
-                return;
+                return Servers.TryGetValue(tcpPort, out Process running) ? running : null;
             Process p = Process.Start(new ProcessStartInfo("dotnet", "\"" + Built("stubs/GameServer", "GameServer.dll") + "\" " + tcpPort + " " + udpPort)
             {
                 RedirectStandardOutput = true,
@@ -53,7 +54,15 @@ public static class GameSession
             });
             AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { p.Kill(); } catch (Exception) { } };
             p.StandardOutput.ReadLine();
+            Servers[tcpPort] = p;
+            return p;
         }
+    }
+
+    /// <summary>Pauses (SIGSTOP) or resumes (SIGCONT) a server: it keeps its sockets and state but answers nothing.</summary>
+    public static void Signal(Process server, string signal)
+    {
+        Process.Start("kill", "-" + signal + " " + server.Id).WaitForExit();
     }
 
     public static string NewDataFolder()

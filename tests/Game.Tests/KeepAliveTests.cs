@@ -1,0 +1,31 @@
+using System.Diagnostics;
+using System.Threading.Tasks;
+using Xunit;
+
+public class KeepAliveTests
+{
+    [Fact]
+    public void ARequestLeftUnansweredReconnectsAndCarriesOnOnceTheServerIsBack()
+    {
+        Process server = GameSession.EnsureServer(7711, 7712);
+        Assert.True(server != null, "the test pauses its own server on 7711: stop any other one");
+        Task pause = Task.Run(async () =>
+        {
+            await Task.Delay(7000);
+            GameSession.Signal(server, "STOP");
+            await Task.Delay(16000);
+            GameSession.Signal(server, "CONT");
+        });
+        string output = GameSession.Run(GameSession.NewDataFolder(),
+            "type UIInit._dropDown 1", "click UIInit.OnDropDownValue", "click UIInit.OnBtnLoginClick", "wait 2",
+            "type UILogin._input Ivy", "click UILogin.OnBtnLoginClick", "wait 6",
+            "click UIMainMenu.OpenUIPenal 8", "wait 9", "show", "wait 14", "show");
+        pause.Wait();
+
+        string[] shows = output.Split("> show");
+        Assert.Contains("SceneTip: 网络重连中...", shows[1]);
+        Assert.DoesNotContain("nickname: Ivy", shows[1]);
+        Assert.DoesNotContain("SceneTip", shows[2]);
+        Assert.Contains("nickname: Ivy", shows[2]);
+    }
+}

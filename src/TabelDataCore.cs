@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -10,48 +12,23 @@ public class TabelDataCore : SingletonUnity<TabelDataCore>
 
     public void StartLoad()
     {
-        heroTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<heroTabelScriptData>(_tabelPath + "heroTabel").List)
-        {
-            heroTabel._tabel.Add(row.id, row);
-        }
-
-        avatarTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<avatarTabelScriptData>(_tabelPath + "avatarTabel").List)
-        {
-            avatarTabel._tabel.Add(row.id, row);
-        }
-
-        missionTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<missionTabelScriptData>(_tabelPath + "missionTabel").List)
-        {
-            missionTabel._tabel.Add(row.id, row);
-        }
-
-        activeTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<activeTabelScriptData>(_tabelPath + "activeTabel").List)
-        {
-            activeTabel._tabel.Add(row.id, row);
-        }
-
-        rankTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<rankTabelScriptData>(_tabelPath + "rankTabel").List)
-        {
-            rankTabel._tabel.Add(row.id, row);
-        }
-
-        randomnameTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<randomnameTabelScriptData>(_tabelPath + "randomnameTabel").List)
-        {
-            randomnameTabel._tabel.Add(row.id, row);
-        }
-
-        itemTabel._tabel.Clear();
-        foreach (var row in LoaderBase.LoadAsset<itemTabelScriptData>(_tabelPath + "itemTabel").List)
-        {
-            itemTabel._tabel.Add(row.id, row);
-        }
+        fill(heroTabel._tabel, LoaderBase.LoadAsset<heroTabelScriptData>(_tabelPath + "heroTabel").List, row => row.id);
+        fill(avatarTabel._tabel, LoaderBase.LoadAsset<avatarTabelScriptData>(_tabelPath + "avatarTabel").List, row => row.id);
+        fill(missionTabel._tabel, LoaderBase.LoadAsset<missionTabelScriptData>(_tabelPath + "missionTabel").List, row => row.id);
+        fill(activeTabel._tabel, LoaderBase.LoadAsset<activeTabelScriptData>(_tabelPath + "activeTabel").List, row => row.id);
+        fill(rankTabel._tabel, LoaderBase.LoadAsset<rankTabelScriptData>(_tabelPath + "rankTabel").List, row => row.id);
+        fill(randomnameTabel._tabel, LoaderBase.LoadAsset<randomnameTabelScriptData>(_tabelPath + "randomnameTabel").List, row => row.id);
+        fill(itemTabel._tabel, LoaderBase.LoadAsset<itemTabelScriptData>(_tabelPath + "itemTabel").List, row => row.id);
 
         SingletonUnity<InitCore>.Instance.EndInit();
+    }
+
+    private static void fill<TKey, TRow>(Dictionary<TKey, TRow> tabel, List<TRow> rows, Func<TRow, TKey> key)
+    {
+        tabel.Clear();
+        foreach (TRow row in rows)
+        {
+            tabel.Add(key(row), row);
+        }
     }
 }

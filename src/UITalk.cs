@@ -1,12 +1,28 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class UITalk : MonoBehaviour
+public class UITalk : UIBase
 {
-    // Start is called before the first frame update
-    void Start()
+    [SerializeField]
+    private InputField _input;
+
+    [SerializeField]
+    private Text _msgText;
+
+    /// <summary>
+    /// Opening the window makes the chat object on first use; its Start asks the server for a
+    /// channel.
+    /// </summary>
+    public override void Start()
     {
-        
+        base.Start();
+        Messenger<TalkCore.MsgInfo>.AddListener("UpdateMsgCache", ShowMsg);
+        SingletonUnity<TalkCore>.Instance.enabled = true;
+    }
+
+    void ShowMsg(TalkCore.MsgInfo msg)
+    {
+        _msgText.text += msg.SenderName + ": " + msg.Msg + "\n";
     }
 
     // Update is called once per frame
@@ -17,7 +33,7 @@ public class UITalk : MonoBehaviour
 
     public void SendMessage()
     {
-
+        SingletonUnity<TalkCore>.Instance.SendMessage(_input.text);
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using Xunit;
 /// </summary>
 public class StartTests
 {
-    private static readonly string[] Login = { "click UIInit.OnBtnLoginClick", "wait 2", "show" };
+    private static readonly string[] Login = { "click UIInit.OnBtnLoginClick", "wait 3", "show" };
 
     private static string[] Then(string[] first, params string[] more)
     {

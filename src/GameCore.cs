@@ -181,8 +181,8 @@ public class GameCore : SingletonUnity<GameCore>
         List<LocalFrame> frameLst = RoomCore.Instance.NextFrame();
 
         // Several frames may arrive in one Update when behind; each is stepped in order and
-        // recycled after Step, so it must not be kept.
-        for( int i = 0; i < frameLst.Count; ++i )
+        // recycled after Step, so it must not be kept. None is stepped once a win ends the game.
+        for( int i = 0; i < frameLst.Count && _gameStart; ++i )
         {
             LocalFrameImpl frame = (LocalFrameImpl)frameLst[i];
             _log.BeginFrame( frame.frameSn );

@@ -59,6 +59,7 @@ public class RoomMatchCore : SingletonUnity<RoomMatchCore> {
             {
                 Debug.Log("匹配完成");
                 _getResult = true;
+                Singleton<GameAward>.Instance.Init(data);
                 RoomCore.Instance.StartRoom(data);
                 SingletonUnity<PromptCore>.Instance.ShowWaitToStart();
                 SingletonUnity<GameStatusMachine>.Instance.ChangeStatus(EGameStatusEnum.Game);

@@ -6,8 +6,9 @@ using Xunit;
 public class BotTests
 {
     /// <summary>
-    /// Six seven-second matches' worth of frames with bots in every seat but this client's: what
-    /// each bot did, and where everyone ended.
+    /// Seven seconds of a match with bots in every seat but this client's idle one: each bot leaves
+    /// home, some bot takes an item and some bot captures a point. Returns where everyone ended and
+    /// camp B's score.
     /// </summary>
     private static string play()
     {

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour: the owner object,
 // look-ups, enabled state and coroutines. The engine's messages (Awake, Start, Update ...) are
 // called by name by EngineLoop, as the engine does.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -27,35 +26,14 @@ namespace UnityEngine
             set { _goOwner.name = value; }
         }
 
-        public string tag
-        {
-            get { return _goOwner.tag; }
-            set { _goOwner.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return _goOwner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return _goOwner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return _goOwner.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return _goOwner.GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return _goOwner.GetComponentInChildren<T>(includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -66,21 +44,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return _goOwner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return _goOwner.GetComponentInParent<T>();
-        }
-
-        public bool CompareTag(string value)
-        {
-            return _goOwner.tag == value;
-        }
-
-        public void SendMessage(string methodName)
-        {
-            _goOwner.SendMessage(methodName);
         }
     }
 
@@ -142,42 +105,9 @@ namespace UnityEngine
                 routine._done = true;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in _goCoroutines)
-                if (c._stack.Count > 0 && c._stack.ToArray()[c._stack.Count - 1] == routine)
-                    c._done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in _goCoroutines)
-                c._done = true;
-        }
-
         public void Invoke(string methodName, float time)
         {
             _goInvokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
-        }
-
-        public void CancelInvoke()
-        {
-            _goInvokes.Clear();
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            _goInvokes.RemoveAll(p => p.Key == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return _goInvokes.Exists(p => p.Key == methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

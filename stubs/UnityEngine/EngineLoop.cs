@@ -191,8 +191,6 @@ namespace UnityEngine
                 return Time.frameCount > co._yieldFrame;
             if (w is WaitForSeconds)
                 return Time.time >= co._resumeTime;
-            if (w is WaitForEndOfFrame)
-                return true;
             if (w is CustomYieldInstruction)
                 return !((CustomYieldInstruction)w).keepWaiting;
             if (w is Coroutine)

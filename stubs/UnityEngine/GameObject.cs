@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool _keepOnLoad;
 
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object")
         {
@@ -22,12 +21,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, false, true)
         {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, false, true)
-        {
-            foreach (Type t in components)
-                AddComponent(t);
         }
 
         internal GameObject(string name, bool rect, bool live)
@@ -79,8 +72,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -176,14 +167,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in _components)
-                if (!c._destroyed && c.GetType().Name == type)
-                    return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -249,17 +232,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string value)
-        {
-            return tag == value;
-        }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in _components.ToArray())
-                EngineLoop.CallMessage(c, methodName);
-        }
-
         /// <summary>
         /// Finds an active object by name, or by a path of names from a root.
         /// </summary>
@@ -285,14 +257,6 @@ namespace UnityEngine
                     return go;
                 }
             }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in LiveObjects())
-                if (go.activeInHierarchy && go.tag == tag)
-                    return go;
             return null;
         }
     }

@@ -7,50 +7,26 @@ public class LTDescr
 {
     internal float _start;
     internal float _time;
-    internal float _delay;
     internal GameObject _target;
     internal Vector3 _from;
     internal Vector3 _to;
     internal bool _move;
     internal Action _onComplete;
     internal bool _done;
-    public int id;
 
     public LTDescr setOnComplete(Action onComplete)
     {
         _onComplete = onComplete;
         return this;
     }
-
-    public LTDescr setDelay(float delay)
-    {
-        _delay = delay;
-        return this;
-    }
-
-    public LTDescr setEase(LeanTweenType easeType)
-    {
-        return this;
-    }
-}
-
-public enum LeanTweenType
-{
-    notUsed,
-    linear,
-    easeOutQuad,
-    easeInQuad,
-    easeInOutQuad
 }
 
 public static class LeanTween
 {
     private static readonly List<LTDescr> _tweens = new List<LTDescr>();
-    private static int _nextId = 1;
 
     private static LTDescr Add(LTDescr d)
     {
-        d.id = _nextId++;
         d._start = Time.time;
         _tweens.Add(d);
         return d;
@@ -61,28 +37,9 @@ public static class LeanTween
         return Add(new LTDescr { _time = delayTime, _onComplete = callback });
     }
 
-    public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action callback)
-    {
-        return Add(new LTDescr { _time = delayTime, _onComplete = callback, _target = gameObject });
-    }
-
     public static LTDescr move(GameObject gameObject, Vector3 to, float time)
     {
         return Add(new LTDescr { _time = time, _target = gameObject, _to = to, _move = true, _from = gameObject.transform.position });
-    }
-
-    public static void cancel(GameObject gameObject)
-    {
-        foreach (LTDescr d in _tweens)
-            if (d._target == gameObject)
-                d._done = true;
-    }
-
-    public static void cancel(int uniqueId)
-    {
-        foreach (LTDescr d in _tweens)
-            if (d.id == uniqueId)
-                d._done = true;
     }
 
     public static void cancelAll()
@@ -97,7 +54,7 @@ public static class LeanTween
         {
             if (d._done)
                 continue;
-            float elapsed = Time.time - d._start - d._delay;
+            float elapsed = Time.time - d._start;
             if (elapsed < 0)
                 continue;
             if (d._target != null && !d._target)

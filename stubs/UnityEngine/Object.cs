@@ -16,11 +16,6 @@ namespace UnityEngine
 
         public string name { get; set; }
 
-        public int GetInstanceID()
-        {
-            return _instanceId;
-        }
-
         public override string ToString()
         {
             return (name ?? "") + " (" + GetType().Name + ")";
@@ -71,13 +66,6 @@ namespace UnityEngine
             EngineLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (IsNull(obj))
-                return;
-            EngineLoop.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
@@ -90,11 +78,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original, null, false);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, false);
         }
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
@@ -161,20 +144,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (GameObject go in GameObject.LiveObjects())
-            {
-                if (!go.activeInHierarchy)
-                    continue;
-                foreach (Component c in go.Components)
-                    if (c is T)
-                        found.Add((T)(object)c);
-            }
-            return found.ToArray();
-        }
     }
 
     /// <summary>
@@ -199,7 +168,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(src.name, src.transform is RectTransform, false);
             copy._activeSelf = src._activeSelf;
             copy.layer = src.layer;
-            copy.tag = src.tag;
             map[src] = copy;
             map[src.transform] = copy.transform;
             copy.transform.CopyLocal(src.transform);

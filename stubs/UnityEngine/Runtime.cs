@@ -16,29 +16,17 @@ namespace UnityEngine
         private static float _deltaTime;
         private static int _frameCount;
 
-        public static float timeScale = 1f;
-
         internal static void Advance(float dt)
         {
             _frameCount++;
-            _deltaTime = dt * timeScale;
+            _deltaTime = dt;
             _time += _deltaTime;
         }
 
         public static float time { get { return _time; } }
         public static float deltaTime { get { return _deltaTime; } }
-        public static float unscaledDeltaTime { get { return _deltaTime; } }
         public static int frameCount { get { return _frameCount; } }
         public static float realtimeSinceStartup { get { return (float)_clock.Elapsed.TotalSeconds; } }
-    }
-
-    public enum RuntimePlatform
-    {
-        WindowsPlayer,
-        LinuxPlayer,
-        Android,
-        IPhonePlayer,
-        WindowsEditor
     }
 
     public static class Application
@@ -50,31 +38,6 @@ namespace UnityEngine
         public static bool runInBackground;
         public static string version = "1.0.0";
 
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.LinuxPlayer; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(dataPath, "StreamingAssets"); }
-        }
-
         public static string persistentDataPath
         {
             get
@@ -85,15 +48,6 @@ namespace UnityEngine
                 Directory.CreateDirectory(p);
                 return p;
             }
-        }
-
-        public static event Action quitting;
-
-        public static void Quit()
-        {
-            if (quitting != null)
-                quitting();
-            EngineCommands.QuitRequested = true;
         }
     }
 
@@ -115,13 +69,10 @@ namespace UnityEngine
 
         public static void Log(object message) { Write("", message); }
         public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception e) { Write("Exception: ", e); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public static class Screen
@@ -132,13 +83,9 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
-        Escape = 27,
         Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Alpha1 = 49, Alpha2, Alpha3,
+        A = 97, D = 100, S = 115, W = 119,
         UpArrow = 273, DownArrow, RightArrow, LeftArrow
     }
 
@@ -155,24 +102,9 @@ namespace UnityEngine
             return EngineLoop.KeyDown(key);
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return EngineLoop.KeyDown(key);
-        }
-
         public static bool GetMouseButtonUp(int button)
         {
             return false;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return false;
-        }
-
-        public static int touchCount
-        {
-            get { return 0; }
         }
     }
 
@@ -181,11 +113,6 @@ namespace UnityEngine
         public static string deviceModel
         {
             get { return Environment.MachineName; }
-        }
-
-        public static string deviceUniqueIdentifier
-        {
-            get { return Environment.MachineName + "-" + Environment.UserName; }
         }
     }
 
@@ -239,37 +166,11 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, value); }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
             string v;
             return Values.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue)
-        {
-            string v;
-            int i;
-            return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v;
-            float f;
-            return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue;
-        }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
         }
 
         public static void DeleteAll()
@@ -287,10 +188,6 @@ namespace UnityEngine
         {
             Seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -315,16 +212,10 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal bool _isDone;
-        public bool allowSceneActivation = true;
 
         public bool isDone
         {
             get { return _isDone; }
-        }
-
-        public float progress
-        {
-            get { return _isDone ? 1f : 0f; }
         }
     }
 
@@ -344,31 +235,5 @@ namespace UnityEngine
     public sealed class RangeAttribute : Attribute
     {
         public RangeAttribute(float min, float max) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute() { }
-        public SpaceAttribute(float height) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public RequireComponent(Type type) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class CreateAssetMenuAttribute : Attribute
-    {
-        public string fileName;
-        public string menuName;
     }
 }

@@ -12,12 +12,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
-
-        public bool IsValid()
-        {
-            return name != null;
-        }
     }
 
     public enum LoadSceneMode
@@ -28,7 +22,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        private static Scene _active = new Scene { name = "", buildIndex = 0 };
+        private static Scene _active = new Scene { name = "" };
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
@@ -122,27 +116,12 @@ namespace UnityEngine
             return LoadAsset(assetName, typeof(Object));
         }
 
-        public T LoadAsset<T>(string assetName) where T : Object
-        {
-            return LoadAsset(assetName, typeof(T)) as T;
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string assetName, Type type)
-        {
-            AssetBundleRequest r = new AssetBundleRequest();
-            r._asset = LoadAsset(assetName, type);
-            r._isDone = true;
-            return r;
-        }
-
         public AssetBundleRequest LoadAssetAsync(string assetName)
         {
-            return LoadAssetAsync(assetName, typeof(Object));
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string assetName) where T : Object
-        {
-            return LoadAssetAsync(assetName, typeof(T));
+            AssetBundleRequest r = new AssetBundleRequest();
+            r._asset = LoadAsset(assetName, typeof(Object));
+            r._isDone = true;
+            return r;
         }
 
         public void Unload(bool unloadAllLoadedObjects)
@@ -163,10 +142,9 @@ namespace UnityEngine
     }
 
     /// <summary>Fetches a URL (http or file) in the background; yield it to wait.</summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         private readonly Task<byte[]> _task;
-        public readonly string url;
 
         public WWW(string url) : this(url, null)
         {
@@ -174,7 +152,6 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData)
         {
-            this.url = url;
             _task = Fetch(url, postData);
         }
 
@@ -200,11 +177,6 @@ namespace UnityEngine
             get { return _task.IsCompleted; }
         }
 
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
         public string error
         {
             get { return _task.IsFaulted ? _task.Exception.GetBaseException().Message : null; }
@@ -215,11 +187,6 @@ namespace UnityEngine
             get { return _task.IsCompleted && !_task.IsFaulted ? _task.Result : new byte[0]; }
         }
 
-        public string text
-        {
-            get { return System.Text.Encoding.UTF8.GetString(bytes); }
-        }
-
         public AssetBundle assetBundle
         {
             get
@@ -228,10 +195,6 @@ namespace UnityEngine
                 File.WriteAllBytes(tmp, bytes);
                 return AssetBundle.LoadFromFile(tmp);
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

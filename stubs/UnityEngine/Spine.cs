@@ -44,9 +44,6 @@ namespace Spine
     public class Skeleton
     {
         public bool FlipX;
-        public bool FlipY;
-        public float ScaleX = 1f;
-        public float ScaleY = 1f;
     }
 
     public class AnimationStateData
@@ -65,19 +62,10 @@ namespace Spine
         public bool Loop;
         public float TrackTime;
         public float TimeScale = 1f;
-        public int TrackIndex;
 
         public bool IsComplete
         {
             get { return TrackTime >= Animation.Duration; }
-        }
-
-        public event AnimationState.TrackEntryDelegate Complete;
-
-        internal void RaiseComplete()
-        {
-            if (Complete != null)
-                Complete(this);
         }
     }
 
@@ -87,12 +75,8 @@ namespace Spine
 
     public class AnimationState
     {
-        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
-
         public readonly AnimationStateData Data;
         public readonly ExposedList<TrackEntry> Tracks = new ExposedList<TrackEntry>();
-        public float TimeScale = 1f;
-        public event TrackEntryDelegate Complete;
 
         public AnimationState(AnimationStateData data)
         {
@@ -106,17 +90,9 @@ namespace Spine
                 throw new ArgumentException("Animation not found: " + animationName, "animationName");
             while (Tracks.Count <= trackIndex)
                 Tracks.Add(null);
-            TrackEntry e = new TrackEntry { Animation = a, Loop = loop, TrackIndex = trackIndex };
+            TrackEntry e = new TrackEntry { Animation = a, Loop = loop };
             Tracks[trackIndex] = e;
             return e;
-        }
-
-        public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
-        {
-            TrackEntry cur = GetCurrent(trackIndex);
-            if (cur == null || cur.Loop)
-                return SetAnimation(trackIndex, animationName, loop);
-            return SetAnimation(trackIndex, animationName, loop);
         }
 
         public TrackEntry GetCurrent(int trackIndex)
@@ -129,28 +105,15 @@ namespace Spine
             Tracks.Clear();
         }
 
-        public void ClearTrack(int trackIndex)
-        {
-            if (trackIndex < Tracks.Count)
-                Tracks[trackIndex] = null;
-        }
-
-        /// <summary>Advances every track; a track that reaches its end raises Complete.</summary>
+        /// <summary>Advances every track; a looping track starts again at its end.</summary>
         public void Update(float delta)
         {
             foreach (TrackEntry e in Tracks.ToArray())
             {
                 if (e == null)
                     continue;
-                float before = e.TrackTime;
-                e.TrackTime += delta * TimeScale * e.TimeScale;
+                e.TrackTime += delta * e.TimeScale;
                 float d = e.Animation.Duration;
-                if (d > 0 && (int)(e.TrackTime / d) > (int)(before / d) && (e.Loop || before < d))
-                {
-                    e.RaiseComplete();
-                    if (Complete != null)
-                        Complete(e);
-                }
                 if (e.Loop && d > 0 && e.TrackTime >= d)
                     e.TrackTime = 0f;
             }
@@ -214,13 +177,7 @@ namespace Spine.Unity
     public class SkeletonRenderer : MonoBehaviour, ISkeletonComponent
     {
         public SkeletonDataAsset skeletonDataAsset;
-        public string initialSkinName = "default";
         internal SkeletonCore _goSkeleton = new SkeletonCore();
-
-        public bool valid
-        {
-            get { return _goSkeleton.State != null; }
-        }
 
         public Skeleton Skeleton
         {
@@ -240,8 +197,6 @@ namespace Spine.Unity
     public class SkeletonAnimation : SkeletonRenderer, IAnimationStateComponent
     {
         public float timeScale = 1f;
-        public bool loop;
-        public string AnimationName;
 
         public AnimationState AnimationState
         {
@@ -258,12 +213,10 @@ namespace Spine.Unity
         }
     }
 
-    public class SkeletonGraphic : UnityEngine.UI.MaskableGraphic, IAnimationStateComponent, ISkeletonComponent
+    public class SkeletonGraphic : UnityEngine.UI.Graphic, IAnimationStateComponent, ISkeletonComponent
     {
         public SkeletonDataAsset skeletonDataAsset;
         public float timeScale = 1f;
-        public string startingAnimation;
-        public bool startingLoop;
         internal SkeletonCore _goSkeleton = new SkeletonCore();
 
         public AnimationState AnimationState

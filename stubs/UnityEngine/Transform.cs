@@ -25,7 +25,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return _parent; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -118,19 +117,6 @@ namespace UnityEngine
             return cur;
         }
 
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-                if (t == p)
-                    return true;
-            return false;
-        }
-
         public int GetSiblingIndex()
         {
             return _parent == null ? 0 : _parent._children.IndexOf(this);
@@ -143,17 +129,6 @@ namespace UnityEngine
             _parent._children.Remove(this);
             index = Mathf.Clamp(index, 0, _parent._children.Count);
             _parent._children.Insert(index, this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (_parent != null)
-                SetSiblingIndex(_parent._children.Count);
         }
 
         public Vector3 localPosition
@@ -223,37 +198,10 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return _localRotation.eulerAngles; }
-            set { _localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 right
         {
             get { return rotation * Vector3.right; }
             set { rotation = Quaternion.Euler(0, 0, Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg); }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            position += translation;
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            _localRotation = _localRotation * Quaternion.Euler(eulers);
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -267,23 +215,10 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Vector2 anchoredPosition;
-        public Vector2 anchorMin;
-        public Vector2 anchorMax;
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         internal void CopyRect(RectTransform src)
         {
             sizeDelta = src.sizeDelta;
-            anchoredPosition = src.anchoredPosition;
-            anchorMin = src.anchorMin;
-            anchorMax = src.anchorMax;
-            pivot = src.pivot;
-        }
-
-        public Rect rect
-        {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
         }
     }
 }

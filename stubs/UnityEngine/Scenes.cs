@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's scene manager, asset bundles and WWW. A scene load destroys
-// the root objects not kept by DontDestroyOnLoad and makes the scene active;
+// the root objects not kept by DontDestroyOnLoad, makes the scene active and raises sceneLoaded;
 // engine scenes are not written, so a scene holds nothing but what code puts in it.
 using System;
 using System.Collections.Generic;
@@ -14,9 +14,17 @@ namespace UnityEngine.SceneManagement
         public string name;
     }
 
+    public enum LoadSceneMode
+    {
+        Single,
+        Additive
+    }
+
     public static class SceneManager
     {
         private static Scene _active = new Scene { name = "" };
+
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene()
         {
@@ -36,10 +44,33 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            foreach (GameObject go in GameObject.LiveObjects())
-                if (go.transform.parent == null && !go._keepOnLoad)
-                    EngineLoop.DestroyNow(go);
+            LoadScene(sceneName, LoadSceneMode.Single);
+        }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            if (mode == LoadSceneMode.Single)
+            {
+                foreach (GameObject go in GameObject.LiveObjects())
+                    if (go.transform.parent == null && !go._keepOnLoad)
+                        EngineLoop.DestroyNow(go);
+            }
             _active = new Scene { name = sceneName };
+            if (sceneLoaded != null)
+                sceneLoaded(_active, mode);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            LoadScene(sceneName, mode);
+            AsyncOperation op = new AsyncOperation();
+            op._isDone = true;
+            return op;
         }
     }
 }

@@ -1,12 +1,26 @@
 // Stand-in for Unity's UI plug-in (UnityEngine.UI), its events (UnityEngine.Events) and pointer
-// interfaces (UnityEngine.EventSystems). Components keep their values; there is no drawing and
-// no pointer device.
+// interfaces (UnityEngine.EventSystems). Components keep their values; a Button's onClick calls
+// its listeners; there is no drawing and no pointer device.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> _listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { _listeners.Add(call); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction a in _listeners.ToArray())
+                a();
+        }
+    }
 }
 
 namespace UnityEngine.EventSystems
@@ -27,6 +41,8 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
+    using UnityEngine.Events;
+
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
@@ -59,8 +75,17 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
+            if (eventData.button != PointerEventData.InputButton.Left || !IsInteractable())
+                return;
+            onClick.Invoke();
         }
     }
 

@@ -10,19 +10,10 @@ using netprotocol;
 /// </summary>
 public class ServerAccount
 {
-    public string Pid;
-    public string ShortId;
-    public string Username;
-    public string Nickname = string.Empty;
-    public int Money;
-    public int Rmb;
-    public int Lv = 1;
-    public int Exp;
-    public int TotalMatchCount;
-    public int WonMatchCount;
-    public int RankMatchCount;
-    public int WonRankMatchCount;
-    public int RankInfo;
+    /// <summary>
+    /// What the client is told of the account at login.
+    /// </summary>
+    public readonly tUser User = new tUser { nickname = string.Empty, lv = 1 };
 
     /// <summary>
     /// Key of the current login, asked for again by Reconnect.
@@ -43,25 +34,6 @@ public class ServerAccount
     public readonly List<int> Skins = new List<int>();
     public readonly SortedDictionary<int, tMission> Missions = new SortedDictionary<int, tMission>();
     public DateTime MissionDay;
-
-    public tUser ToUser()
-    {
-        tUser user = new tUser();
-        user.pid = Pid;
-        user.short_id = ShortId;
-        user.username = Username;
-        user.nickname = Nickname;
-        user.money = Money;
-        user.rmb = Rmb;
-        user.lv = Lv;
-        user.exp = Exp;
-        user.total_match_count = TotalMatchCount;
-        user.won_match_count = WonMatchCount;
-        user.rank_match_count = RankMatchCount;
-        user.won_rank_match_count = WonRankMatchCount;
-        user.rank_info = RankInfo;
-        return user;
-    }
 }
 
 /// <summary>
@@ -96,10 +68,10 @@ public class AccountBook
         }
 
         account = new ServerAccount();
-        account.Pid = (_nextPid++).ToString(CultureInfo.InvariantCulture);
-        account.ShortId = account.Pid;
-        account.Username = account.Pid;
-        account.Money = GameData.StartMoney;
+        account.User.pid = (_nextPid++).ToString(CultureInfo.InvariantCulture);
+        account.User.short_id = account.User.pid;
+        account.User.username = account.User.pid;
+        account.User.money = GameData.StartMoney;
         foreach (int tid in GameData.HeroIds)
         {
             tRole role = new tRole();
@@ -111,7 +83,7 @@ public class AccountBook
             account.Skins.Add(role.skin);
         }
         ResetMissionsIfNewDay(account);
-        _byPid[account.Pid] = account;
+        _byPid[account.User.pid] = account;
         return account;
     }
 
@@ -126,7 +98,7 @@ public class AccountBook
 
         LoginGateToC reply = new LoginGateToC();
         reply.kconn = account.SessionKconn;
-        reply.user = account.ToUser();
+        reply.user = account.User;
         foreach (tRole role in account.Roles.Values)
         {
             reply.role.Add(role);
@@ -194,7 +166,7 @@ public class AccountBook
             return false;
         }
         mission.status = 2;
-        account.Money += GameData.FindMission(id).AwardMoney;
+        account.User.money += GameData.FindMission(id).AwardMoney;
         return true;
     }
 
@@ -207,25 +179,25 @@ public class AccountBook
         int moneyInc = Math.Clamp(msg.money_inc, 0, GameData.WinnerMoney + GameData.MvpMoney);
         int expInc = Math.Clamp(msg.exp_inc, 0, GameData.WinnerExp);
 
-        account.Money += moneyInc;
-        account.Exp += expInc;
-        account.Lv = 1 + account.Exp / GameData.ExpPerLevel;
-        account.TotalMatchCount++;
+        account.User.money += moneyInc;
+        account.User.exp += expInc;
+        account.User.lv = 1 + account.User.exp / GameData.ExpPerLevel;
+        account.User.total_match_count++;
         if (msg.is_win)
         {
-            account.WonMatchCount++;
+            account.User.won_match_count++;
         }
         if (msg.battle_type == "rank")
         {
-            account.RankMatchCount++;
+            account.User.rank_match_count++;
             if (msg.is_win)
             {
-                account.WonRankMatchCount++;
-                account.RankInfo++;
+                account.User.won_rank_match_count++;
+                account.User.rank_info++;
             }
             else
             {
-                account.RankInfo = Math.Max(0, account.RankInfo - 1);
+                account.User.rank_info = Math.Max(0, account.User.rank_info - 1);
             }
         }
         AdvanceMission(account, GameData.PlayMission, 1);
@@ -242,12 +214,12 @@ public class AccountBook
             role.lv = 1 + role.exp / GameData.ExpPerLevel;
             reply.role = role;
         }
-        reply.money = account.Money;
-        reply.won_rank_match_count = account.WonRankMatchCount;
-        reply.won_match_count = account.WonMatchCount;
-        reply.total_match_count = account.TotalMatchCount;
-        reply.rank_match_count = account.RankMatchCount;
-        reply.rank_info = account.RankInfo;
+        reply.money = account.User.money;
+        reply.won_rank_match_count = account.User.won_rank_match_count;
+        reply.won_match_count = account.User.won_match_count;
+        reply.total_match_count = account.User.total_match_count;
+        reply.rank_match_count = account.User.rank_match_count;
+        reply.rank_info = account.User.rank_info;
         account.MatchRoom = null;
         return reply;
     }
@@ -260,22 +232,22 @@ public class AccountBook
         List<ServerAccount> ranked = new List<ServerAccount>();
         foreach (ServerAccount account in _byPid.Values)
         {
-            if (!string.IsNullOrEmpty(account.Nickname))
+            if (!string.IsNullOrEmpty(account.User.nickname))
             {
                 ranked.Add(account);
             }
         }
         ranked.Sort(delegate (ServerAccount a, ServerAccount b)
         {
-            if (a.WonMatchCount != b.WonMatchCount)
+            if (a.User.won_match_count != b.User.won_match_count)
             {
-                return b.WonMatchCount.CompareTo(a.WonMatchCount);
+                return b.User.won_match_count.CompareTo(a.User.won_match_count);
             }
-            if (a.TotalMatchCount != b.TotalMatchCount)
+            if (a.User.total_match_count != b.User.total_match_count)
             {
-                return a.TotalMatchCount.CompareTo(b.TotalMatchCount);
+                return a.User.total_match_count.CompareTo(b.User.total_match_count);
             }
-            return b.Exp.CompareTo(a.Exp);
+            return b.User.exp.CompareTo(a.User.exp);
         });
 
         GetRankListToC reply = new GetRankListToC();
@@ -283,12 +255,12 @@ public class AccountBook
         {
             ServerAccount account = ranked[i];
             tRank rank = new tRank();
-            rank.pid = int.Parse(account.Pid, CultureInfo.InvariantCulture);
-            rank.total_match_count = account.TotalMatchCount;
-            rank.won_match_count = account.WonMatchCount;
-            rank.lv = account.Lv;
-            rank.exp = account.Exp;
-            rank.nickname = account.Nickname;
+            rank.pid = int.Parse(account.User.pid, CultureInfo.InvariantCulture);
+            rank.total_match_count = account.User.total_match_count;
+            rank.won_match_count = account.User.won_match_count;
+            rank.lv = account.User.lv;
+            rank.exp = account.User.exp;
+            rank.nickname = account.User.nickname;
             reply.rank_list.Add(rank);
         }
         return reply;

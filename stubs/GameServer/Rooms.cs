@@ -263,8 +263,8 @@ public class Matchmaker
         Seat seat = new Seat();
         seat.Account = account;
         seat.Player = new tPlayer();
-        seat.Player.pid = account.Pid;
-        seat.Player.nickname = account.Nickname;
+        seat.Player.pid = account.User.pid;
+        seat.Player.nickname = account.User.nickname;
         seat.Player.tid = role.tid;
         seat.Player.lv = role.lv;
         seat.Player.skin = skin != 0 ? skin : role.skin;

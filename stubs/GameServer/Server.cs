@@ -249,7 +249,7 @@ public class Server
                     TouchDogHeadToC reply = new TouchDogHeadToC();
                     reply.ip = _ip;
                     reply.port = TcpPort;
-                    reply.pid = account.Pid;
+                    reply.pid = account.User.pid;
                     peer.Reply(id, env, reply);
                     return;
                 }
@@ -263,7 +263,7 @@ public class Server
                     ServerAccount account = _accounts.FindOrCreate(pid);
                     Bind(peer, account);
                     LoginGateToC reply = _accounts.Login(account);
-                    Log("tcp#{0} logged in as {1} '{2}'", peer.Id, account.Pid, account.Nickname);
+                    Log("tcp#{0} logged in as {1} '{2}'", peer.Id, account.User.pid, account.User.nickname);
                     peer.Reply(id, env, reply);
                     return;
                 }
@@ -286,7 +286,7 @@ public class Server
             case MessageId.FeedbackMsg:
                 {
                     FeedbackMsgToS msg = (FeedbackMsgToS)request;
-                    string from = peer.Account != null ? peer.Account.Pid : "?";
+                    string from = peer.Account != null ? peer.Account.User.pid : "?";
                     _feedback.Add(from + ": " + msg.title + " / " + msg.content);
                     Log("feedback #{0} from {1}: {2} / {3}", _feedback.Count, from, msg.title, msg.content);
                     peer.Reply(id, env, new FeedbackMsgToC());
@@ -337,10 +337,10 @@ public class Server
                     }
                     if (nickname.Length > 0)
                     {
-                        me.Nickname = nickname;
+                        me.User.nickname = nickname;
                     }
                     SetNicknameToC reply = new SetNicknameToC();
-                    reply.nickname = me.Nickname;
+                    reply.nickname = me.User.nickname;
                     peer.Reply(id, env, reply);
                     return;
                 }
@@ -376,7 +376,7 @@ public class Server
                 }
             case MessageId.AllocateChat:
                 {
-                    ChatChannel channel = _chat.Allocate(me.Pid);
+                    ChatChannel channel = _chat.Allocate(me.User.pid);
                     AllocateChatToC reply = new AllocateChatToC();
                     reply.ip = _ip;
                     reply.port = UdpPort;
@@ -385,7 +385,7 @@ public class Server
                     return;
                 }
             case MessageId.RemFromChat:
-                _chat.Remove(me.Pid);
+                _chat.Remove(me.User.pid);
                 peer.Reply(id, env, new RemFromChatToC());
                 return;
             default:
@@ -549,7 +549,7 @@ public class Server
                     ChatMember member = new ChatMember();
                     member.Pid = msg.pid;
                     ServerAccount account = _accounts.Find(msg.pid);
-                    member.Nickname = account != null && !string.IsNullOrEmpty(account.Nickname) ? account.Nickname : msg.nickname;
+                    member.Nickname = account != null && !string.IsNullOrEmpty(account.User.nickname) ? account.User.nickname : msg.nickname;
                     member.EndPoint = from;
                     channel.Members[msg.pid] = member;
                     Log("udp {0} joined chat channel {1} as '{2}'", from, channel.Conn, member.Nickname);

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -9,22 +8,13 @@ public class SoundTests
     {
     }
 
-    private static IEnumerator loadResourceTable()
-    {
-        yield return Singleton<AssetsManager>.Instance.Init();
-        yield return Singleton<AssetsManager>.Instance.SetCurResLst();
-    }
-
     [Fact]
     public void MainMenuMusicFadesInThroughTheMusicPlayerAndButtonsSoundThroughTheSoundManager()
     {
         EngineLoop.Reset();
-        PathManager.Init();
-        Runner runner = new GameObject("runner").AddComponent<Runner>();
-        runner.StartCoroutine(loadResourceTable());
-        EngineLoop.Run(0.1f);
+        Assert.True(MatchLevel.LoadResourceTable());
 
-        runner.StartCoroutine(new MainMenuStatus().Init());
+        new GameObject("runner").AddComponent<Runner>().StartCoroutine(new MainMenuStatus().Init());
         EngineLoop.Run(1f);
         AudioSource music = SingletonUnity<MusicManager>.Instance.GetMusicEmitter().GetComponent<AudioSource>();
         Assert.Equal("ui_x01", music.clip.name);

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using Xunit;
 
@@ -8,23 +7,11 @@ using Xunit;
 /// </summary>
 public class TablesTests
 {
-    private class Runner : MonoBehaviour
-    {
-    }
-
-    private static IEnumerator check()
-    {
-        yield return Singleton<AssetsManager>.Instance.Init();
-        yield return Singleton<AssetsManager>.Instance.SetCurResLst();
-    }
-
     [Fact]
     public void ResourceTableTablesAndViewsLoad()
     {
-        PathManager.Init();
         int logged = Debug.Lines.Count;
-        new GameObject("runner").AddComponent<Runner>().StartCoroutine(check());
-        Assert.True(EngineLoop.RunUntil(() => Singleton<AssetsManager>.Instance.CurResLst != null, 1f));
+        Assert.True(MatchLevel.LoadResourceTable());
 
         Assert.True(Singleton<AssetsManager>.Instance.HaveResByID(PathManager.ReslstID));
         Assert.True(Singleton<AssetsManager>.Instance.HaveResByID(8326));

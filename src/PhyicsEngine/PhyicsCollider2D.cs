@@ -73,25 +73,24 @@ namespace PhyicsEngine
             cpBody body = rigidbody != null ? rigidbody.Rigidbody2D : new cpBody();
             cpVect offset = toPixels(_offset);
             cpShape shape;
-            switch (_colliderType)
+            if (_colliderType == ColliderType.Box)
             {
-                case ColliderType.Box:
-                    cpVect half = toPixels(_size * 0.5f);
-                    shape = new cpPolyShape(body, new cpVect[]
-                    {
-                        offset + new cpVect(-half.x, -half.y),
-                        offset + new cpVect(half.x, -half.y),
-                        offset + new cpVect(half.x, half.y),
-                        offset + new cpVect(-half.x, half.y)
-                    });
-                    break;
-                case ColliderType.Circle:
-                    shape = new cpCircleShape(body, _radius * PhysicsWorld.PixelsPerUnit, offset);
-                    break;
-                default:
+                cpVect half = toPixels(_size * 0.5f);
+                shape = new cpPolyShape(body, new cpVect[]
+                {
+                    offset + new cpVect(-half.x, -half.y),
+                    offset + new cpVect(half.x, -half.y),
+                    offset + new cpVect(half.x, half.y),
+                    offset + new cpVect(-half.x, half.y)
+                });
+            }
+            else
+            {
+                if (_colliderType != ColliderType.Circle)
+                {
                     Debug.LogErrorFormat("{0}: collider type {1} is not supported, a circle is used", name, _colliderType);
-                    shape = new cpCircleShape(body, _radius * PhysicsWorld.PixelsPerUnit, offset);
-                    break;
+                }
+                shape = new cpCircleShape(body, _radius * PhysicsWorld.PixelsPerUnit, offset);
             }
             shape.filter = new cpShapeFilter(cp.NO_GROUP, (int)_collisionType, cp.ALL_CATEGORIES);
             return shape;

@@ -81,7 +81,7 @@ public class Account : Singleton<Account>
 
         _rank = new RankInfo();
         rankTabelProp rank;
-        if (rankTabel._tabel != null && rankTabel._tabel.TryGetValue(data.user.rank_info, out rank))
+        if (rankTabel._tabel.TryGetValue(data.user.rank_info, out rank))
         {
             _rank.rank_level = rank.name;
             _rank.level_count = rank.level_count;

@@ -122,13 +122,18 @@ namespace UnityEngine
             if (c is UI.Graphic && !(transform is RectTransform))
             {
                 // A UI graphic requires a RectTransform: the engine puts one in the Transform's place.
+                Transform old = transform;
                 RectTransform rt = new RectTransform();
                 rt._goOwner = this;
-                rt.CopyLocal(transform);
-                Transform parent = transform.parent;
-                transform.SetParentRaw(null);
+                rt.CopyLocal(old);
+                Transform parent = old.parent;
+                int index = old.GetSiblingIndex();
+                old.SetParentRaw(null);
                 _components[0] = rt;
                 rt.SetParentRaw(parent);
+                rt.SetSiblingIndex(index);
+                foreach (Transform child in old)
+                    child.SetParentRaw(rt);
             }
             _components.Add(c);
             return c;

@@ -1104,6 +1104,7 @@ public class GamePlayer : IntelligentEntity
     /// <param name="emotionId">Emotion identifier.</param>
 	public void PlayEmotion(string emotionId)
 	{
+		_emotionBar.PlayEmotion(emotionId);
 	}
 
 	/// <summary>

@@ -52,7 +52,7 @@ public class UIHero : UIBase
     private float _sayWordTime;
 
     /// <summary>
-    /// Set by ClickPageButton; the list itself is not refiltered by UpdateHeroList.
+    /// Set by ClickPageButton, which then shows the cards of that tab through UpdateHeroList.
     /// </summary>
     private int pageButtonType = 0;     //0:全部 1:已拥有 2:未拥有
 
@@ -291,7 +291,16 @@ public class UIHero : UIBase
 
     private void UpdateHeroSkinInfo(int id)
     {
-        
+        GameUtility.ClearAllChildren(detailHeroShowTran);
+        var pri = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[id].res);
+        detailSpine = Instantiate(pri);
+        detail_box_avatar = detailSpine.GetComponent<SkeletonGraphic>();
+        detail_box_avatar.AnimationState.SetAnimation(0, "idle", true);
+
+        detailSpine.transform.SetParent(detailHeroShowTran);
+        detailSpine.transform.localScale = Vector3.one * 2;
+        detailSpine.transform.localPosition = Vector3.zero;
+        detail_box_avatar_tran = detail_box_avatar.gameObject.transform;
     }
 
     /// <summary>
@@ -372,7 +381,12 @@ public class UIHero : UIBase
 
     void UpdateHeroList(int type)
     {
-
+        var roles = Singleton<Account>.Instance.GetAllRoles();
+        foreach (var info in viewHerosList.Values)
+        {
+            bool have = roles.ContainsKey(info.id);
+            info.gameObject.SetActive(type == 0 || (type == 1) == have);
+        }
     }
 
 

@@ -134,6 +134,7 @@ public class MatchTests
             m.Play(24, Right);
             m.Play(15, Up);
             Assert.Equal(OccupyPoint.Status.Occupying, m.MainPoint.CurStatus);
+            Assert.Equal("zhanling", m.Player(0).EmotionBar.GetComponentInChildren<UnityEngine.UI.Image>().sprite.name);
             m.Wait(1.1f);
             Assert.Equal(EGameCamp.A, m.MainPoint.GameCamp);
             Assert.Equal(EGameCamp.A, m.Sub.GameCamp);

@@ -25,9 +25,16 @@ public class MenuTests
     [Fact]
     public void HeroGalleryListsHeroesAndShowsTheChosenOnesDetail()
     {
-        string output = RunAs("Hal", "click UIMainMenu.OpenUIPenal 9", "wait 1", "click UIHeroInfo#1.Select", "click UIHero.ShowDetail",
-            "click UIHero.ChangeSpineAction", "show", "click UIHero.CloseDetail", "click UIHero.ClosePanel", "wait 0.5", "show");
-        string detail = After(output, "show");
+        string output = RunAs("Hal", "click UIMainMenu.OpenUIPenal 9", "wait 1", "click UIHero.ClickPageButton 2", "show",
+            "click UIHero.ClickPageButton 0", "show", "click UIHeroInfo#1.Select", "click UIHero.ShowDetail", "click UIHero.ChangeSpineAction",
+            "show", "click UIHeroSkinInfo#1.Select", "show", "click UIHero.CloseDetail", "click UIHero.ClosePanel", "wait 0.5", "show");
+        // Every hero is owned, so the not-owned tab lists none and the all tab lists the five again.
+        string notOwned = After(output, "show"), all = After(notOwned, "click UIHero.ClickPageButton 0");
+        Assert.DoesNotContain("heroNameText", notOwned.Substring(0, notOwned.IndexOf("> click")));
+        Assert.Equal(5, Regex.Matches(all.Substring(0, all.IndexOf("> click UIHeroInfo")), "heroNameText: ").Count);
+        string detail = After(all, "show");
+        // The second skin replaces the detail avatar.
+        Assert.Contains("gridder_02(Clone): <spine>", After(detail, "click UIHeroSkinInfo#1.Select"));
         Assert.Contains("heroNameText: 雷神", detail);
         Assert.Contains("detailStory: 球场上的明星，从不放过任何一次冲锋。", detail);
         Assert.Contains("detailSpecial: 四方传球:", detail);

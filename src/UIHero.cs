@@ -291,16 +291,25 @@ public class UIHero : UIBase
 
     private void UpdateHeroSkinInfo(int id)
     {
-        GameUtility.ClearAllChildren(detailHeroShowTran);
-        var pri = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[id].res);
-        detailSpine = Instantiate(pri);
+        detailSpine = ShowAvatar(id, detailHeroShowTran);
         detail_box_avatar = detailSpine.GetComponent<SkeletonGraphic>();
-        detail_box_avatar.AnimationState.SetAnimation(0, "idle", true);
-
-        detailSpine.transform.SetParent(detailHeroShowTran);
-        detailSpine.transform.localScale = Vector3.one * 2;
-        detailSpine.transform.localPosition = Vector3.zero;
         detail_box_avatar_tran = detail_box_avatar.gameObject.transform;
+    }
+
+    /// <summary>
+    /// Replaces the avatar under parent with the idle avatar of that avatarTabel id.
+    /// </summary>
+    GameObject ShowAvatar(int avatarId, Transform parent)
+    {
+        GameUtility.ClearAllChildren(parent);
+        var pri = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[avatarId].res);
+        var avatar = Instantiate(pri);
+        avatar.GetComponent<SkeletonGraphic>().AnimationState.SetAnimation(0, "idle", true);
+
+        avatar.transform.SetParent(parent);
+        avatar.transform.localScale = Vector3.one * 2;
+        avatar.transform.localPosition = Vector3.zero;
+        return avatar;
     }
 
     /// <summary>
@@ -311,18 +320,11 @@ public class UIHero : UIBase
     {
         currentHeroId = id;
 
-        GameUtility.ClearAllChildren(heroShowTran);
         // Always shows the first skin of the hero's block (hero 2 gives 21), not the account's
         // chosen skin.
         int avatarId = (id -1) * 20 + 1;
-        var pri = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[avatarId].res);
-        spine = Instantiate(pri);
+        spine = ShowAvatar(avatarId, heroShowTran);
         box_avatar = spine.GetComponent<SkeletonGraphic>();
-        box_avatar.AnimationState.SetAnimation(0, "idle", true);
-
-        spine.transform.SetParent(heroShowTran);
-        spine.transform.localScale = Vector3.one * 2;
-        spine.transform.localPosition = Vector3.zero;
         box_avatar_tran = box_avatar.gameObject.transform;
     }
 

@@ -160,7 +160,7 @@ public class TCPSocket : SocketBase
                 _connection.BeginReceive(array, 0, 66535, SocketFlags.None, this.KeepConnect, array);
             }
         }
-        catch (SocketException)
+        catch (SocketException e) when (e.SocketErrorCode != SocketError.OperationAborted)
         {
             if (ConnectError != null)
             {

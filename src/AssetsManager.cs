@@ -161,7 +161,7 @@ public class AssetsManager : Singleton<AssetsManager>
             returnAction,
             delegate(Action<T> action, Res res)
             {
-                var result = res.Req.LoadedRes;
+                var result = res.Req == null ? null : res.Req.LoadedRes;
 
                 // A GameObject that carries a T component yields the component; otherwise the raw
                 // asset cast to T, which may be null.
@@ -189,7 +189,7 @@ public class AssetsManager : Singleton<AssetsManager>
             returnAction,
             delegate(Action<T> action, Res res)
             {
-                var result = res.Req.LoadedRes;
+                var result = res.Req == null ? null : res.Req.LoadedRes;
 
 
                 if (result as GameObject && (result as GameObject).GetComponent<T>())
@@ -381,7 +381,7 @@ public class AssetsManager : Singleton<AssetsManager>
 
             res.MarkDownloading = false;
             // A failed load is dropped from the cache so a later call can retry; handOverFunc
-            // still runs with no request.
+            // still runs with no request and hands on null.
             if (res.Req == null || res.Req.LoadedRes == null)
             {
                 res.Release();

@@ -32,12 +32,20 @@ public class MipMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Only forgets the references; images created earlier stay in the hierarchy.
+    /// Destroys the images made by an earlier Init and forgets them.
     /// </summary>
     public void Rest()
     {
+        for (int i = 0; i < _mipMapData.Count; ++i)
+        {
+            LoaderBase.DestoryObj(_mipMapData[i]);
+        }
         _mipMapData.Clear();
 
+        for (int i = 0; i < _heroData.Count; ++i)
+        {
+            LoaderBase.DestoryObj(_heroData[i]);
+        }
         _heroData.Clear();
     }
 
@@ -66,9 +74,15 @@ public class MipMap : MonoBehaviour
             }
         }
 
-        // A listener is added on every Init call, so repeated calls register it more than once.
+        // Removed first, so repeated calls register it once; OnDestroy removes it.
+        Messenger.RemoveListener("playerChanged", playerChanged);
         Messenger.AddListener("playerChanged", playerChanged);
         playerChanged();
+    }
+
+    void OnDestroy()
+    {
+        Messenger.RemoveListener("playerChanged", playerChanged);
     }
 
     public void LateUpdate()
@@ -149,9 +163,8 @@ public class MipMap : MonoBehaviour
     {
         int x = index % SingletonUnity<MapCore>.Instance.CurData.gridCount;
         int y = index / SingletonUnity<MapCore>.Instance.CurData.gridCount;
-        // Offsets by gridCount / 2 in symbol pixels, not by half the map's pixel size, so the
-        // minimap is centred only when the symbol size is 1.
-        return new Vector2(x * _mapSymbolSize - SingletonUnity<MapCore>.Instance.CurData.gridCount / 2, -(y * _mapSymbolSize - SingletonUnity<MapCore>.Instance.CurData.gridCount / 2));
+        // Offsets by half the map's pixel size, so the minimap is centred on its parent.
+        return new Vector2(x * _mapSymbolSize - SingletonUnity<MapCore>.Instance.CurData.gridCount * _mapSymbolSize / 2, -(y * _mapSymbolSize - SingletonUnity<MapCore>.Instance.CurData.gridCount * _mapSymbolSize / 2));
     }
 
     List<GamePlayer> _cacheheroList;

@@ -149,11 +149,12 @@ public class MissionCore : Singleton<MissionCore> {
 		}
         else if(type == "activity")
         {
-            if (missionTabel._tabel[id].awardType == "money")
+            // An activity row carries its own money and RMB awards; either may be zero.
+            if (activeTabel._tabel[id].awardMoney > 0)
             {
                 Account.Instance.Money += activeTabel._tabel[id].awardMoney;
             }
-            else if (missionTabel._tabel[id].awardType == "rmb")
+            if (activeTabel._tabel[id].awardRMB > 0)
             {
                 Account.Instance.RMB += activeTabel._tabel[id].awardRMB;
             }

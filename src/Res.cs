@@ -22,7 +22,11 @@ public abstract class Res
 
     public virtual void Release()
     {
-        Req.Release();
+        // A load that failed before making its request has none to release.
+        if (Req != null)
+        {
+            Req.Release();
+        }
         Req = null;
         MarkAbandon = false;
         MarkDownloading = false;
@@ -105,11 +109,13 @@ public class BundleRes : Res
             {
                 Debug.LogError(string.Format("Can not load assetBundle[{0}], error:[{1}], Path:[{2}]",
                     ResData.bundleName, wwwRes.WWWReq.www.error, (url + ResData.bundleName)));
+                wwwRes.Release();
                 yield break;
             }
 
             if (wwwRes.WWWReq.www.assetBundle == null)
             {
+                wwwRes.Release();
                 yield break;
             }
 
@@ -123,6 +129,8 @@ public class BundleRes : Res
         {
             Release();
             bundle.Unload(false);
+            // An unloaded bundle leaves the shared cache too, so a later load fetches it again.
+            Singleton<AssetBundleManager>.Instance.BundleCache.Remove(ResData.bundleName);
             yield break;
         }
 

@@ -72,7 +72,7 @@ public class UIChooseHero : UIBase
 
     private void Update()
     {
-        // Countdown is not called here, so the timer only advances where Countdown is invoked.
+        Countdown();
         RandomPlayCharacter();
         SayWordDispear();
     }

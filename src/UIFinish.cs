@@ -203,7 +203,7 @@ public class UIFinish : UIBase {
 		}
 
 		occupyWinner_name.text = players[index].PlayerInfo.nickname;
-		occupyWinner_name.color = players[index].Camp == EGameCamp.A ? HUDInfo.SetColor(255, 72, 113) : HUDInfo.SetColor(255, 72, 113);
+		occupyWinner_name.color = players[index].Camp == EGameCamp.A ? HUDInfo.SetColor(255, 72, 113) : HUDInfo.SetColor(72, 160, 255);
 		occupyWinnerNumber.text = maxValue.ToString();
 		occupyHeadicon.sprite = SpriteLoader.LoadUISprite ("Match",heroTabel._tabel [players[index].PlayerInfo.tid].icon + "_" + (players[index].Camp == EGameCamp.A ? "A" : "B"));
 		int allValue = players[index].Camp == EGameCamp.A ? camp_A_occupy : camp_B_occupy; 
@@ -251,7 +251,7 @@ public class UIFinish : UIBase {
 		}
 	
 		killWinner_name.text = players[index].PlayerInfo.nickname;
-		killWinner_name.color = players[index].Camp == EGameCamp.A ? HUDInfo.SetColor(255, 72, 113) : HUDInfo.SetColor(255, 72, 113);
+		killWinner_name.color = players[index].Camp == EGameCamp.A ? HUDInfo.SetColor(255, 72, 113) : HUDInfo.SetColor(72, 160, 255);
 		killWinnerNumber.text = maxValue.ToString();
 		killHeadicon.sprite = SpriteLoader.LoadUISprite ("Match",heroTabel._tabel [players[index].PlayerInfo.tid].icon + "_" + (players[index].Camp == EGameCamp.A ? "A" : "B"));
 		//本地的MVP
@@ -307,7 +307,7 @@ public class UIFinish : UIBase {
 		}
 
 		deathWinner_name.text = players[index].PlayerInfo.nickname;
-		deathWinner_name.color = players[index].Camp == EGameCamp.A ? HUDInfo.SetColor(255, 72, 113) : HUDInfo.SetColor(255, 72, 113);
+		deathWinner_name.color = players[index].Camp == EGameCamp.A ? HUDInfo.SetColor(255, 72, 113) : HUDInfo.SetColor(72, 160, 255);
 		deathWinnerNumber.text = maxValue.ToString();
 		deathHeadicon.sprite = SpriteLoader.LoadUISprite ("Match",heroTabel._tabel [players[index].PlayerInfo.tid].icon + "_" + (players[index].Camp == EGameCamp.A ? "A" : "B"));
 

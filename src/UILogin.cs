@@ -61,7 +61,11 @@ public class UILogin : UIBase
     public void OnBtnLoginClick()
     {
         userName = _input.text;
-		GameRuleCore.SetFPSAndSpeed (int.Parse(_input_fps.text), float.Parse(_input_role_speed.text), int.Parse(_input_360.text));
+		// A setting left empty or not a number keeps the prefab's value.
+		int fps, split; float speed;
+		GameRuleCore.SetFPSAndSpeed (int.TryParse(_input_fps.text, out fps) ? fps : int.Parse(fpsSetting),
+			float.TryParse(_input_role_speed.text, out speed) ? speed : float.Parse(speedSetting),
+			int.TryParse(_input_360.text, out split) ? split : int.Parse(split360));
         if (string.IsNullOrEmpty(userName))
         {
             SingletonUnity<PromptCore>.Instance.ShowTempTip("您还没有给自己取名字哦！");

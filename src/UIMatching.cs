@@ -17,6 +17,7 @@ public class UIMatching : UIBase {
     public List<GameObject> matchPlayers = new List<GameObject>();
 
     private bool isReadyToStart;
+    private bool isFailToMatch;
 
     void Update()
     {   
@@ -24,7 +25,12 @@ public class UIMatching : UIBase {
         {
             if (SingletonUnity<RoomMatchCore>.Instance.matchData.status == 2)
             {
-                FailToMatch();
+                // The failure is told once, though the status stays 2 on later frames.
+                if (!isFailToMatch)
+                {
+                    isFailToMatch = true;
+                    FailToMatch();
+                }
             }
             else if (playerNum >= player_total && !isReadyToStart)
             {
@@ -98,7 +104,7 @@ public class UIMatching : UIBase {
 
     void PlayerMatchState()
     {
-        player_match_state.text = "<color=\"#CEFFCAFF\">" + playerNum + "/6</color> 已经就绪";
+        player_match_state.text = "<color=\"#CEFFCAFF\">" + playerNum + "/" + player_total + "</color> 已经就绪";
     }
 
     void ReadyToStartGame()

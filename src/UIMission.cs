@@ -35,6 +35,14 @@ public class UIMission : UIBase
         UpdateActive();
     }
 
+    /// <summary>
+    /// However the panel is closed, its award callback goes with it.
+    /// </summary>
+    void OnDestroy()
+    {
+        Messenger<string, int>.RemoveListener("MissionCallBackToUI", SendAwardMessageCallBack);
+    }
+
     void UpdateMoney()
     {
         myMoney.text = Singleton<Account>.Instance.Money.ToString();

@@ -10,6 +10,7 @@ public class UINetWait : MonoBehaviour
     public void Show(string content)
     {
         this.gameObject.SetActive(true);
+        this.content.text = content;
         // Loops on track 0; each Show call restarts the loading animation from the beginning.
         spine.AnimationState.SetAnimation(0, "loading", true);
     }

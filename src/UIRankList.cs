@@ -16,7 +16,7 @@ public class UIRankList : UIBase
     {
         base.Start();
         // The listener is registered before the request so a reply raised during BegRankList is
-        // not missed; it is removed only in CloseRankWindow.
+        // not missed; it is removed in CloseRankWindow, or in OnDestroy when closed otherwise.
         Messenger<List<RankCore.rank_data>>.AddListener("ShowRankList", ShowRankList);
         Singleton<RankCore>.Instance.BegRankList();
     }
@@ -26,6 +26,11 @@ public class UIRankList : UIBase
     {
         base.OnClose();
     }
+    void OnDestroy()
+    {
+        Messenger<List<RankCore.rank_data>>.RemoveListener("ShowRankList", ShowRankList);
+    }
+
     public void CloseRankWindow()
     {
         // Rows are cleared here, so reopening starts empty; without this each ShowRankList would

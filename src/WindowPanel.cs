@@ -35,8 +35,10 @@ public class WindowPanel : MonoBehaviour {
 	public void Open()
 	{
 		// Open resets the panel to its parent's centre, so closePosition is only restored by
-		// Close.
-		thisT.localPosition = Vector2.zero;
+		// Close; a panel with apear stays off screen until OpenCoroutine's delay ends.
+		if (!apear) {
+			thisT.localPosition = Vector2.zero;
+		}
 		StartCoroutine (OpenCoroutine());
 	}
 
@@ -83,7 +85,8 @@ public class WindowPanel : MonoBehaviour {
 			currentTime += rateTime;
 			yield return new WaitForSeconds (rateTime);
 		}
-		// Scale is not restored here; the next Open starts from the shrunken scale.
+		// The scale is restored once moved away, so the next Open starts from the stored scale.
 		thisT.position = closePosition;
+		thisT.localScale = keepScale;
 	}
 }

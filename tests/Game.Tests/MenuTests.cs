@@ -98,6 +98,7 @@ public class MenuTests
             "click UIChoeseHeroCard#2.Select", "show", "click UIChooseHero.ReadyToStartGame", "wait 3", "show", "wait 6", "show");
         string chose = After(output, "show");
         Assert.Contains("请在左侧选择一个宝贝哦！", chose);
+        Assert.Matches("countdown: 倒计时  <color=\"white\">00:2\\d<", chose);
         Assert.Contains("heroName: 雷神", chose);
         Assert.Contains("superName: 膨胀", After(chose, "click UIChoeseHeroCard#2"));
         string matching = After(chose, "wait 3");

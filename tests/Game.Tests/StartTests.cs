@@ -54,7 +54,7 @@ public class StartTests
     {
         string output = GameSession.Run(GameSession.NewDataFolder(), Then(Login,
             "click UILogin.OnBtnLoginClick", "show",
-            "type UILogin._input Bob", "click UILogin.OnBtnLoginClick", "wait 2", "show"));
+            "type UILogin._input Bob", "type UILogin._input_fps abc", "click UILogin.OnBtnLoginClick", "wait 2", "show"));
         int tip = output.IndexOf("您还没有给自己取名字哦！");
         Assert.True(tip > 0);
         Assert.Contains("[UILogin]", output.Substring(tip - 300 > 0 ? tip - 300 : 0, 300));

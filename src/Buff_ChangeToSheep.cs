@@ -16,6 +16,11 @@ public class Buff_ChangeToSheep : BuffBase
     private GamePlayer      _target;
     private int             _reHp;
 
+    public override string Name()
+    {
+        return "ChangeToSheep";
+    }
+
     public override void OnEnter(object param)
     {
         base.OnEnter(param);

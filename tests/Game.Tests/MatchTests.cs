@@ -236,8 +236,12 @@ public class MatchTests
                     m.Play(20, None, Left);
                     Assert.False(me.CheckStatus(EEntityStatus.Stun) || enemy.CheckStatus(EEntityStatus.Stun));
                     break;
-                case "ChangeToSheep": // a slow sheep that stuns no one it touches
+                case "ChangeToSheep": // a slow sheep that stuns no one it touches; made a sheep again, it stays one
                     enemy.AddBuff(buff);
+                    m.Wait(3f);
+                    enemy.AddBuff(buff);
+                    m.Wait(3f);
+                    Assert.True(enemy.CheckStatus(EEntityStatus.ChangeToSheep));
                     Assert.Equal(enemy.Property.Speed * 0.7f, enemy.Speed, 3);
                     Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.Stun), 2f, None, Left));
                     Assert.False(me.CheckStatus(EEntityStatus.Stun));

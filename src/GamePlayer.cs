@@ -839,7 +839,7 @@ public class GamePlayer : IntelligentEntity
 	{
 		Singleton<ParticleManager>.Instance.PlaySpineFx("fx_death", "xiaoshi", 1.1f, Trans.position);
 		
-		// The player is hidden here; OnRebirth does not make them visible again.
+		// The player is hidden here; the Rebirth buff that OnRebirth adds shows them again.
 		SetVisible(false);
 		GamePlayer killer = Singleton<EntityManager>.Instance.FindOne<GamePlayer>(killerId);
 		if (killer != null)
@@ -881,6 +881,11 @@ public class GamePlayer : IntelligentEntity
 		if (fully)
 		{
 			AddBuff("Rebirth");
+			// Frames played in a batch may step past the tick whose render would close the countdown.
+			if (isMaster)
+			{
+				SingletonUnity<PromptCore>.Instance.CloseSceneTip();
+			}
 		}
 		RemoveAllStatus();
 		Singleton<ParticleManager>.Instance.PlayParticleFx("fx_save", 3f, Position);
@@ -1219,8 +1224,8 @@ public class GamePlayer : IntelligentEntity
 			
 			// tip reborn
 			int left = _timerSpawn.Left;
-			// The prompt is closed only when exactly 0 is left; an expired timer that reports a
-			// negative value leaves the prompt untouched.
+			// The prompt is closed here only when exactly 0 is left; an expired timer that reports a
+			// negative value leaves it to OnRebirth, which closes it.
 			if (left > 0)
 			{
 				string tip = ((int)FrameTime.ToSeconds(left)).ToString();

@@ -182,6 +182,11 @@ public class MatchTests
                 Assert.False(me.gameObject.activeSelf);
                 Assert.Equal(1, enemy.PlayerInfo.KillingCount);
                 Assert.Equal(1, me.PlayerInfo.DeathCount);
+                // The respawn countdown goes once the player is back, though frames came in a batch.
+                Assert.NotNull(GameObject.Find("SceneTip"));
+                m.Wait(4f);
+                Assert.False(me.CheckStatus(EEntityStatus.Dead));
+                Assert.Null(GameObject.Find("SceneTip"));
             }
             Assert.Empty(m.Errors());
         }

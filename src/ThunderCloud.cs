@@ -265,9 +265,8 @@ public class ThunderCloud : IntelligentEntity
     /// </summary>
     void State_WaitAttackingEnd()
 	{
-		// This compares for exact equality, so the state changes only if this update runs on
-		// exactly that tick.
-		if (FrameTime.Tick == _attackEndTick)
+		// The end tick may already be behind (a zero-length attack clip), so it is reached or passed.
+		if (FrameTime.Tick >= _attackEndTick)
 		{
 			_animate.Play("idle", true, true);
 			_currentState = State_Follow;

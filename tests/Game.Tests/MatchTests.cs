@@ -212,6 +212,30 @@ public class MatchTests
         }
     }
 
+    [Fact]
+    public void ThunderCloudWhoseAttackClipHasNoLengthStrikesAgain()
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 5, 3 }))
+        {
+            GamePlayer enemy = m.Player(1);
+            m.Play(35, None, Left);
+            m.Play(1, Super);
+            // The cloud's art has an attack clip of no length.
+            Spine.SkeletonData.PlaceholderDuration = 0f;
+            try
+            {
+                Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.Stun), 4f));
+                Assert.True(m.PlayUntil(() => !enemy.CheckStatus(EEntityStatus.Stun), 3f));
+                Assert.True(m.PlayUntil(() => enemy.CheckStatus(EEntityStatus.Stun), 4f));
+            }
+            finally
+            {
+                Spine.SkeletonData.PlaceholderDuration = 1f;
+            }
+            Assert.Empty(m.Errors());
+        }
+    }
+
     [Theory]
     [InlineData("Shield")]
     [InlineData("Stealth")]

@@ -60,7 +60,8 @@ public class Animate : ComponentBase
     // 销毁自己
     public override void Destroy()
     {
-        _sa.Destroy();
+        if (_sa != null)
+            _sa.Destroy();
         _sa = null;
 
         Destroy(this);

@@ -12,7 +12,7 @@ public class ClickCallBack : MonoBehaviour {
 	void Update () {
 	    if (Input.GetMouseButtonUp(0))
         {
-            OnPointerClick(Input.mousePosition);
+            OnPointerClick(Camera.main.ScreenToWorldPoint(Input.mousePosition).ToVector2());
         }
 	}
 

@@ -24,6 +24,20 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
+
+        /// <summary>The first active camera (the engine picks the one tagged MainCamera).</summary>
+        public static Camera main
+        {
+            get { return Object.FindObjectOfType<Camera>(); }
+        }
+
+        /// <summary>A screen point in pixels to the world, as an orthographic camera sees it.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Vector3 at = transform.position;
+            return new Vector3(at.x + (position.x / Screen.width * 2 - 1) * orthographicSize * Screen.width / Screen.height,
+                at.y + (position.y / Screen.height * 2 - 1) * orthographicSize, at.z + position.z);
+        }
     }
 
     public class Animator : Behaviour

@@ -48,9 +48,9 @@ public class Bullet_Mine : Bullet
         else
         {
             // For hostiles the mine fades to fully invisible, clamped at 0.
-            _color.w = Mathf.Max(0, _color.w - 0.3f / 27.0f);
             if (_color.w > 0)
             {
+                _color.w = Mathf.Max(0, _color.w - 0.3f / 27.0f);
                 _sprite.color = _color;
             }
         }

@@ -1175,9 +1175,9 @@ public class GamePlayer : IntelligentEntity
 			{
 				spScale.x = 1.3f;
 			}
-			// The effect is mirrored to match the direction the player faces. If Facing.x is 0,
-			// the sign is 0 and the effect's x scale collapses to zero.
-			spScale.x = spScale.x * Math.Sign(Facing.x);
+			// The effect is mirrored to match the direction the player faces, as MoveTowards flips
+			// the animation.
+			spScale.x = spScale.x * (Facing.x < 0 ? -1 : 1);
 			_fxSpeedUp.transform.localScale = spScale;
 		}
 		

@@ -58,8 +58,8 @@ public class Sk_Passive_Gridder : SkillBase
 	}
 	
 	/// <summary>
-	/// Being touched or turned into a sheep resets all stacks and restores the base speed and the
-	/// original run animations.
+	/// Being touched or turned into a sheep resets all stacks and restores the base speed, the base
+	/// stun resistance and the original run animations.
 	/// </summary>
 	public override void OnEvent(EEntityEvent eventType, object param)
 	{
@@ -68,9 +68,7 @@ public class Sk_Passive_Gridder : SkillBase
 		if (isTouched || isChangeToSheep)
 		{
 			Player.Speed = Player.Property.Speed;
-			// This assumes the default step of 0.1 per stack. The clamp in OnUpdate can also make
-			// this add back more than was taken.
-			Player.StunResistance += _level / 10f;
+			Player.StunResistance = Player.Property.StunResistance;
 			_level = 0;
 
 			if (isChangeToSheep)

@@ -41,11 +41,10 @@ public class SocketEventDispatcher
     {
         if (this._splicingPacket)
         {
-            int index = 0;
             // Only the first actualSize bytes are valid, and they are appended to any partial
-            // packet left from earlier reads.
+            // packet left from earlier reads. Packets are cut while any buffered bytes are left.
             _curData.AddRange(ByteHelper.ReadBytes(data, 0, actualSize));
-            while (index < actualSize)
+            while (_curData.Count > 0)
             {
                 int processSize = this.processData(_curData.ToArray());
                 // Zero means no whole packet is buffered yet, so the remainder waits for the next
@@ -55,7 +54,6 @@ public class SocketEventDispatcher
                     break;
                 }
                 _curData.RemoveRange(0, processSize);
-                index += processSize;
             }
         }
         else

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using Xunit;
@@ -27,5 +28,16 @@ public class KeepAliveTests
         Assert.DoesNotContain("nickname: Ivy", shows[1]);
         Assert.DoesNotContain("SceneTip", shows[2]);
         Assert.Contains("nickname: Ivy", shows[2]);
+    }
+
+    [Fact]
+    public void PacketsEndingInTheReadThatCompletesAnEarlierPartAreAllHandedOn()
+    {
+        List<int> sizes = new List<int>();
+        SocketEventDispatcher dispatcher = new SocketEventDispatcher(data => sizes.Add(data.Length), true);
+        dispatcher.AddData(new byte[] { 6, 0, 1, 2, 3 }, 5);
+        dispatcher.AddData(new byte[] { 4, 4, 0, 5, 6 }, 5);
+        dispatcher.IncomingData();
+        Assert.Equal(new[] { 6, 4 }, sizes);
     }
 }

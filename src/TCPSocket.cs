@@ -120,7 +120,7 @@ public class TCPSocket : SocketBase
                     CreateConnectCompleted(new CreateConnectionAsyncArgs(true));
                 }
 
-                _connection.BeginReceive(state, 0, 66535, SocketFlags.None, KeepConnect, state);
+                _connection.BeginReceive(state, 0, 66535, SocketFlags.None, ar => KeepConnect(ar, (Socket)iar.AsyncState), state);
             }
             else if (CreateConnectCompleted != null)
             {
@@ -139,13 +139,15 @@ public class TCPSocket : SocketBase
         }
     }
 
-    private void KeepConnect(IAsyncResult iar)
+    /// <summary>
+    /// The socket that started the read is passed in, because the field may have been cleared or
+    /// replaced by a reconnect since.
+    /// </summary>
+    private void KeepConnect(IAsyncResult iar, Socket socket)
     {
         try
         {
-            int num = _connection.EndReceive(iar);
-            // A zero-byte read means the peer closed; no new receive is started, so reading stops
-            // here.
+            int num = socket.EndReceive(iar);
             if (num > 0)
             {
                 byte[] array = (byte[])iar.AsyncState;
@@ -157,7 +159,13 @@ public class TCPSocket : SocketBase
                 // Each read gets a new buffer because the previous one was handed to listeners,
                 // who may still hold it.
                 array = new byte[66535];
-                _connection.BeginReceive(array, 0, 66535, SocketFlags.None, this.KeepConnect, array);
+                socket.BeginReceive(array, 0, 66535, SocketFlags.None, ar => KeepConnect(ar, socket), array);
+            }
+            else if (socket == _connection)
+            {
+                // A zero-byte read means the peer closed, so the connection is closed and
+                // CloseHandler raised. A socket no longer in the field was shut down by this client.
+                DisConnect();
             }
         }
         catch (SocketException e) when (e.SocketErrorCode != SocketError.OperationAborted)

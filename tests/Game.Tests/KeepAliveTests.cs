@@ -31,6 +31,26 @@ public class KeepAliveTests
     }
 
     [Fact]
+    public void AConnectionClosedByTheServerIsMadeAgain()
+    {
+        Process server = GameSession.EnsureServer(7711, 7712);
+        Assert.True(server != null, "the test restarts its own server on 7711: stop any other one");
+        Task restart = Task.Run(async () =>
+        {
+            await Task.Delay(7000);
+            GameSession.Signal(server, "TERM");
+            server.WaitForExit();
+            GameSession.EnsureServer(7711, 7712);
+        });
+        string output = GameSession.Run(GameSession.NewDataFolder(),
+            "type UIInit._dropDown 1", "click UIInit.OnDropDownValue", "click UIInit.OnBtnLoginClick", "wait 2",
+            "type UILogin._input Ivy", "click UILogin.OnBtnLoginClick", "wait 6", "wait 5", "show");
+        restart.Wait();
+
+        Assert.Contains("SceneTip: 网络重连中...", output.Split("> show")[1]);
+    }
+
+    [Fact]
     public void PacketsEndingInTheReadThatCompletesAnEarlierPartAreAllHandedOn()
     {
         List<int> sizes = new List<int>();

@@ -98,7 +98,15 @@ public class TCPSocket : SocketBase
 
     private void SendMessageToServerComplete(IAsyncResult iar)
     {
-        _connection.EndSend(iar);
+        try
+        {
+            // The sending socket is the async state; the field may have been cleared or replaced since.
+            ((Socket)iar.AsyncState).EndSend(iar);
+        }
+        catch (Exception)
+        {
+            // A failed send is left to the pending read, which ends on the same broken connection.
+        }
     }
 
     private void Connected(IAsyncResult iar)
@@ -124,6 +132,8 @@ public class TCPSocket : SocketBase
             }
             else if (CreateConnectCompleted != null)
             {
+                // Closed before the result is raised, while the field still holds this socket.
+                _connection.Close();
                 CreateConnectCompleted(new CreateConnectionAsyncArgs(false));
                 DisConnect();
             }

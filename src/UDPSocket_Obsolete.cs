@@ -21,7 +21,8 @@ public class UDPSocket_Obsolete
     int start_write_index;
     int end_write_index;
     int start_read_index;
-    int readBufferSize = 512;
+    // As long as the ring, so every message that Read accepts arrives whole.
+    int readBufferSize = bufferSize;
     int min_read = 1024;
 
     IPEndPoint ipEnd;

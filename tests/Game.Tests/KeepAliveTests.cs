@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -59,5 +62,31 @@ public class KeepAliveTests
         dispatcher.AddData(new byte[] { 4, 4, 0, 5, 6 }, 5);
         dispatcher.IncomingData();
         Assert.Equal(new[] { 6, 4 }, sizes);
+    }
+
+    [Fact]
+    public void ADatagramLongerThanHalfTheRingIsReadWhole()
+    {
+        using (UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+        {
+            UDPSocket_Obsolete client = new UDPSocket_Obsolete();
+            client.Connect("127.0.0.1", 0);
+            client.connectThread.IsBackground = true;
+            client.InitServerEP("127.0.0.1", ((IPEndPoint)server.Client.LocalEndPoint).Port);
+            client.SendMsg(new byte[] { 2, 0 });
+            IPEndPoint from = null;
+            server.Receive(ref from);
+            byte[] datagram = new byte[600];
+            datagram[0] = 600 % 256;
+            datagram[1] = 600 / 256;
+            server.Send(datagram, datagram.Length, from);
+            byte[] message = null;
+            for (int i = 0; i < 100 && message == null; i++)
+            {
+                Thread.Sleep(20);
+                message = client.Read();
+            }
+            Assert.Equal(598, message?.Length);
+        }
     }
 }

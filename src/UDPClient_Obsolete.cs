@@ -50,13 +50,10 @@ public class UDPClient_Obsolete : SingletonUnity<UDPClient_Obsolete>
         isread = false;
     }
 
-    /// <summary>
-    /// Connect is called with the ip and port fields before they are assigned from the arguments.
-    /// </summary>
     public void InitClient(string _ip, int _port)
     {
         client = new UDPSocket_Obsolete();
-        client.Connect(ip, port);
+        client.Connect(_ip, _port);
         ip = _ip;
         port = _port;
         Debug.Log("upd ip:" + _ip + " port:" + _port);

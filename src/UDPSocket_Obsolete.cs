@@ -150,6 +150,7 @@ public class UDPSocket_Obsolete
         if (socket != null)
         {
             socket.Close();
+            socket = null;
         }
     }
 }

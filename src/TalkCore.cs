@@ -114,6 +114,8 @@ using System.Collections.Generic;
 			msg._conn = udpinfo._conn;
 			msg.pid = Account.Instance.PID;
 			msg.nickname = Account.Instance.Nickname;
+			// A new channel needs its own handshake, so retries go on until it is confirmed.
+			is_handshake = false;
 			StartCoroutine(SendHandShake ( msg ));
 		}
 

@@ -162,8 +162,8 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
             for( int j = 0 ; j < OccupyLst.Length ; ++j )
             {
                 OccupyPoint point = OccupyLst[j];
-                // The check uses a fixed radius of 2. A player touching two enemy points at once
-                // makes Add throw a duplicate key.
+                // The check uses a fixed radius of 2. A player within reach of two enemy points
+                // takes the first of them in OccupyLst.
                 if( point.GameCamp != player.Camp && player.isCollision( ( Vector2 )point.Position , 2f ) )
                 {
                     if (player == GameCore.Instance.Master)
@@ -172,6 +172,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
                         isMasterFocus = true;
                     }
                     _playerOccupyInfo.Add(player, point);
+                    break;
                 }
             }
         }

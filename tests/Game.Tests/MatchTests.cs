@@ -148,6 +148,19 @@ public class MatchTests
         }
     }
 
+    [Fact]
+    public void APlayerWithinReachOfTwoPointsCapturesTheFirst()
+    {
+        using (MatchLevel m = MatchLevel.Start(new[] { 4, 3 }))
+        {
+            // About 2 units from both the main point and its sub point.
+            m.Play(33, Right);
+            m.Play(15, Up);
+            Assert.Equal(OccupyPoint.Status.Occupying, m.MainPoint.CurStatus);
+            Assert.Empty(m.Errors());
+        }
+    }
+
     /// <summary>
     /// Seat 0 walks 2 units from its home, seat 2, its friend, to just below it; seat 1 comes within
     /// 3 units and stuns seat 0 with a hammer.

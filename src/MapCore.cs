@@ -163,7 +163,9 @@ public class MapCore : SingletonUnity<MapCore> {
 
     public void Release(){
         for (int i = 0; i < _curMapData.Data.Count; i++) {
-            _curMapData.Data[i].Destory();
+            if (_curMapData.Data[i] != null){
+                _curMapData.Data[i].Destory();
+            }
         }
     }
 	
@@ -181,8 +183,8 @@ public class MapCore : SingletonUnity<MapCore> {
 
     /// <summary>
     /// Recursive walk: walkways continue straight, a corner turns onto its other axis, and the walk
-    /// stops at the first cell that is neither. The walk relies on the grid edge holding a non-way
-    /// cell, since no bounds check is made.
+    /// stops at the first cell that is neither, an empty one included. The walk relies on the grid
+    /// edge holding a non-way cell, since no bounds check is made.
     /// </summary>
     private void checkLink(int x, int y, Vector2 offset, EGameCamp targetCamp, ref List<WalkWay> linkWays, out OccupyPoint linkOccupyPoint){
         linkOccupyPoint = null;
@@ -191,6 +193,9 @@ public class MapCore : SingletonUnity<MapCore> {
         int y2 = y + (int)offset.y;
 
         MapGrid mg = getMapGrid(x2, y2);
+        if (mg == null){
+            return;
+        }
         if (mg.GetType() == typeof(Corner)){
             Corner corner = (Corner)mg;
             linkWays.Add(corner);

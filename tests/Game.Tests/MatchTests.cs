@@ -131,6 +131,10 @@ public class MatchTests
     {
         using (MatchLevel m = MatchLevel.Start(new[] { 4, 3 }))
         {
+            // The cell above the point left empty, as a level may leave one (the minimap built
+            // again for it, as the start builds it).
+            m.Map.Data[m.Map.PosToIndex(MatchLevel.Point + Vector2.up)] = null;
+            ((UIGame)UIManager.Instance.GetUI(EUIType.UIGame)).MipMap.Init();
             m.Play(24, Right);
             m.Play(15, Up);
             Assert.Equal(OccupyPoint.Status.Occupying, m.MainPoint.CurStatus);

@@ -246,12 +246,11 @@ public class OccupyPoint : MapGrid
         Singleton<ParticleManager>.Instance.PlayParticleFx("fx_stars", 0.5f, Vector2.zero, transform);
 
 
-        GameObject tailoParent = null;
         // Sends one trail from this point to each sub point; each trail is destroyed when its move
         // finishes.
         for (int i = 0; i < SubPointLst.Count; i++)
         {
-            tailoParent = LoaderBase.CreateObj(PathManager.ParticleFxPath + "fx_occupytrail");
+            GameObject tailoParent = LoaderBase.CreateObj(PathManager.ParticleFxPath + "fx_occupytrail");
             tailoParent.GetComponent<TrailRenderer>().startColor = camp == EGameCamp.A ? Color.red : Color.blue;
             tailoParent.transform.position = _trans.position + new Vector3(0f, 1f, 0f);
             LeanTween.move(tailoParent, SubPointLst[i].transform.position, 0.45f).setOnComplete(() =>

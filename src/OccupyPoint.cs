@@ -447,8 +447,8 @@ public class OccupyPoint : MapGrid
 
     /// <summary>
     /// Links one walkway per call and passes itself to AddCamp with the same job. If the target has
-    /// changed camp, the pair is unlinked instead. An empty queue marks the pair persistent and
-    /// finishes the job.
+    /// changed camp, the job ends and the pair is unlinked instead. An empty queue marks the pair
+    /// persistent and finishes the job.
     /// </summary>
     void linkWay(object rawData)
     {
@@ -456,6 +456,7 @@ public class OccupyPoint : MapGrid
 
         if (linkingData.Pair.PointB.GameCamp != linkingData.Camp)
         {
+            _needLinkWays.Remove(linkingData);
             DisLinkWays(linkingData.Camp, linkingData.Pair);
             linkWaysEnd();
             return;

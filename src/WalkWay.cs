@@ -242,12 +242,14 @@ public class WalkWay : MapGrid
         // afterwards.
         _curAddCampAnimProcess = null;
         changeCampEnd();
-        if (_addCampCallback != null)
-        {
-            _addCampCallback(_addCampCallbackUserData);
-        }
-        // Cleared after invoking, so a callback added during the invocation is dropped.
+        // Cleared before invoking too, so a callback added during the invocation waits for its
+        // own animation.
+        Action<object> callback = _addCampCallback;
         _addCampCallback = null;
+        if (callback != null)
+        {
+            callback(_addCampCallbackUserData);
+        }
     }
 
     private void removeCampEnd()

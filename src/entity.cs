@@ -101,7 +101,7 @@ public class Entity : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cached by type name; a missing component stores null and later ticks would call into it.
+	/// Cached by type name; a missing component caches null and stays out of the update list.
 	/// </summary>
 	public T Component<T>() where T : ComponentBase
 	{
@@ -111,7 +111,10 @@ public class Entity : MonoBehaviour
 		{
 			result = GetComponent<T>();
 			_comDic[className] = result;
-			_comList.Add(result);
+			if (result != null)
+			{
+				_comList.Add(result);
+			}
 		}
 		return (T)result;
 	}

@@ -123,13 +123,13 @@ public class Entity : MonoBehaviour
 		return LoadComponent<T>(typeof(T).ToString());
 	}
 	/// <summary>
-	/// Only registers in the dictionary, not the update list, so a loaded component does not tick
-	/// until Component&lt;T&gt; is called for a type name that is not cached yet.
+	/// Registers in the dictionary and the update list, as Component&lt;T&gt; does.
 	/// </summary>
 	public T LoadComponent<T>(string typename) where T : ComponentBase
 	{
 		var component = gameObject.AddComponent<T>();
 		_comDic[typename] = component;
+		_comList.Add(component);
 		return component;
 	}
 	public void AddStatus(EEntityStatus st)

@@ -66,9 +66,9 @@ public class LocalFrameImpl : LocalFrame
         {
             int bufferIndex = i / 4;
             int delta = (i % 4) * 8;
-            // Takes byte i%4 of the word; for the top byte the arithmetic shift sign-extends, so
-            // inputs 5 and 8... of a word can come out negative when bit 31 is set.
-            int input = (((int)0xff) << delta & _buffer[bufferIndex]) >> delta;
+            // Takes byte i%4 of the word, 0 to 255; the unsigned shift keeps bit 31 of the top
+            // byte from spreading.
+            int input = (((int)0xff) << delta & _buffer[bufferIndex]) >>> delta;
 
             frameInputs.Add(input);
         }

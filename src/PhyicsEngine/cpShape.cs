@@ -12,7 +12,7 @@ namespace PhyicsEngine
         Item = 1 << 1,
 
         // 玩家标志位
-        player = 3,
+        player = 1 << 2,
     }
 
     /// <summary>

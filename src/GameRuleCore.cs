@@ -215,7 +215,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
             // left with no players fails along with all of its sub points.
             if( point.Type == OccupyPoint.PointType.MainPoint )
             {
-                for (int i = 0; i < playerLst.Count; ++i)
+                for (int i = playerLst.Count - 1; i >= 0; --i)
                 {
                     GamePlayer player = playerLst[i];
                     if (player == null)

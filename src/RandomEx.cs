@@ -4,7 +4,7 @@ public class RandomEx_Exclusive
 {
     public RandomEx_Exclusive(int seed)
     {
-        _multiple = seed;
+        _multiple = seed & 0x7fffffff;
     }
 
     /// <summary>

@@ -165,6 +165,7 @@ public class Skill : ComponentBase
 		{
 			_skillDic.Remove(skillType);
 			_skillList.Remove(skill);
+			GameObject.Destroy(skill.gameObject);
 		}
 	}
 

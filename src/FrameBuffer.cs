@@ -114,9 +114,9 @@ public class FrameBuffer
 
         else
         {
-            // Walks backwards from the expected frame to the list start, so each Add moves
-            // _nextFrameSn back down and only frames up to frameList[overflowCount] end up
-            // buffered; the list is assumed sorted and consecutive.
+            // Lists come newest first, so frameList[overflowCount] is the expected frame; walking
+            // down to index 0 buffers it and each newer one in order. The list is assumed
+            // consecutive.
             for (int i = overflowCount; i >= 0; i--)
             {
                 Add(frameList[i], true);

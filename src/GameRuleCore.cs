@@ -286,8 +286,8 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
                     ((UIGame)SingletonUnity<UIManager>.Instance.GetUI(EUIType.UIGame)).UpdateOccupyInfo(ply[0].Camp, ply[0].PlayerInfo.nickname, point.OccupyName, point.CurLevel);
                 }
 
-                // The callback may run later, after the links animate; by then itr and the
-                // dictionary entry for point may have changed.
+                // DisLinkWays unlinks at once and runs the callback before cancelOccupyPoint
+                // returns, so itr and the dictionary entry for point are still this capture's.
                 cancelOccupyPoint(point, (OccupyPoint op) => {
                     //根节点势力可能会恢复，所以水晶的势力状态要到
                     //断开所有连在一起的箭头后，重新计算

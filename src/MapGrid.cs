@@ -36,10 +36,10 @@ public class MapGrid : MonoBehaviour
     /// </summary>
     public Vector2 Coordinate()
     {
-        int num = SingletonUnity<MapCore>.Instance.CurData.Data.IndexOf(this);
-        int num2 = num % SingletonUnity<MapCore>.Instance.CurData.gridCount;
-        int num3 = num / SingletonUnity<MapCore>.Instance.CurData.gridCount;
-        return new Vector2((float)num2, (float)num3);
+        int index = SingletonUnity<MapCore>.Instance.CurData.Data.IndexOf(this);
+        int column = index % SingletonUnity<MapCore>.Instance.CurData.gridCount;
+        int row = index / SingletonUnity<MapCore>.Instance.CurData.gridCount;
+        return new Vector2(column, row);
     }
 
 
@@ -61,8 +61,7 @@ public class MapGrid : MonoBehaviour
     /// </summary>
     public void AjustRenderLayer(int layerOffset)
     {
-        SpriteRenderer[] componentsInChildren = base.GetComponentsInChildren<SpriteRenderer>(true);
-        foreach (SpriteRenderer spriteRenderer in componentsInChildren)
+        foreach (SpriteRenderer spriteRenderer in GetComponentsInChildren<SpriteRenderer>(true))
         {
             spriteRenderer.sortingOrder = 100 + layerOffset;
         }

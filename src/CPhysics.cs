@@ -30,7 +30,7 @@ public class CPhysics : ComponentBase
         _playerRigidBody.Rigidbody2D.SetVelocityUpdateFunc( updateVelocity );
         // The filter matches this collider's collision type and is used for the nearest-shape
         // query.
-        _filter                         = new cpShapeFilter( cp.NO_GROUP, (int)_playerCollider.CollisionType, 1 );
+        _filter                         = new cpShapeFilter( cp.NO_GROUP, (int)_playerCollider.CollisionType, (int)cpShapeFilterMask.Scene );
     }
 
     void updateVelocity( cpVect gravity, float damping, float dt )
@@ -63,8 +63,7 @@ public class CPhysics : ComponentBase
                 {
                     // direction is the raw normal, so this assumes the normal has unit length.
                     Vector2 projection = dot * direction;
-                    Vector2 vel = velocity - projection;
-                    velocity = vel;
+                    velocity -= projection;
                 }
             }
         }

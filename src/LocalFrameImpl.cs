@@ -68,7 +68,7 @@ public class LocalFrameImpl : LocalFrame
             int delta = (i % 4) * 8;
             // Takes byte i%4 of the word, 0 to 255; the unsigned shift keeps bit 31 of the top
             // byte from spreading.
-            int input = (((int)0xff) << delta & _buffer[bufferIndex]) >>> delta;
+            int input = (0xff << delta & _buffer[bufferIndex]) >>> delta;
 
             frameInputs.Add(input);
         }

@@ -125,17 +125,17 @@ public class FrameBuffer
             // Drains parked frames only while they continue the sequence with no gap.
             if (_abnormalBuffer.ContainsKey(_nextFrameSn))
             {
-                int c;
+                int sn;
                 List<int> keys = new List<int>(_abnormalBuffer.Keys);
                 for (int i = 0; i < keys.Count; ++i)
                 {
-                    c = keys[i];
-                    if (c != _nextFrameSn)
+                    sn = keys[i];
+                    if (sn != _nextFrameSn)
                     {
                         break;
                     }
 
-                    Add(_abnormalBuffer[c], false);
+                    Add(_abnormalBuffer[sn], false);
                 }
             }
 

@@ -173,8 +173,8 @@ public class OccupyPoint : MapGrid
 
         _haloCampA = Singleton<ParticleManager>.Instance.LoadSpineFx("fx_haloCampA");
         _haloCampB = Singleton<ParticleManager>.Instance.LoadSpineFx("fx_haloCampB");
-        _haloCampA.transform.SetParent(this.transform.transform, false);
-        _haloCampB.transform.SetParent(this.transform.transform, false);
+        _haloCampA.transform.SetParent(this.transform, false);
+        _haloCampB.transform.SetParent(this.transform, false);
         _haloCampA.transform.localPosition = new Vector3(0f, -0.183f, 0f);
         _haloCampB.transform.localPosition = new Vector3(0f, -0.183f, 0f);
 
@@ -361,9 +361,9 @@ public class OccupyPoint : MapGrid
     public void Occupying(EGameCamp camp, int palyerCount)
     {
 
-        float targetFPS = (float)FrameTime.ToTick(1f) / (float)FrameTime.LFPS;
+        float ticksPerFrame = (float)FrameTime.ToTick(1f) / FrameTime.LFPS;
 
-        _occupyCurTick += (int)(targetFPS * palyerCount);
+        _occupyCurTick += (int)(ticksPerFrame * palyerCount);
         if (camp == EGameCamp.B)
         {
             _occupyBar.SetCurValue(-_occupyCurTick);

@@ -154,7 +154,6 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
         _playerOccupyInfo.Clear();
         bool isMasterFocus = false; //主机角色本帧是否占领据点
         List<GamePlayer> playerLst = EntityManager.Instance.Find<GamePlayer>();
-        UIGame uiGame = (UIGame)SingletonUnity<UIManager>.Instance.GetUI(EUIType.UIGame);
 
         for( int i = 0 ; i < playerLst.Count; ++i )
         {
@@ -207,7 +206,6 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
         UIGame uiGame = (UIGame)SingletonUnity<UIManager>.Instance.GetUI(EUIType.UIGame);
         while (itr.MoveNext())
         {
-            List<GamePlayer> ply = itr.Current.Value;
             List<GamePlayer> playerLst = itr.Current.Value;
             OccupyPoint point = itr.Current.Key;
 
@@ -253,9 +251,9 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
             {
                 point.EndOccupying();
 
-                for (int i = 0; i < itr.Current.Value.Count; ++i)
+                for (int i = 0; i < playerLst.Count; ++i)
                 {
-                    GamePlayer player = itr.Current.Value[i];
+                    GamePlayer player = playerLst[i];
                     player.RemoveStatus(EEntityStatus.Stand);
                 }
 
@@ -283,7 +281,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
 
                 if( !point.isSubPoint() )//不是分支路口, 刷新UI上的战报信息
                 {
-                    ((UIGame)SingletonUnity<UIManager>.Instance.GetUI(EUIType.UIGame)).UpdateOccupyInfo(ply[0].Camp, ply[0].PlayerInfo.nickname, point.OccupyName, point.CurLevel);
+                    uiGame.UpdateOccupyInfo(playerLst[0].Camp, playerLst[0].PlayerInfo.nickname, point.OccupyName, point.CurLevel);
                 }
 
                 // DisLinkWays unlinks at once and runs the callback before cancelOccupyPoint
@@ -334,7 +332,7 @@ public class GameRuleCore : SingletonUnity<GameRuleCore>
             }
             else
             {
-                itr.Current.Key.Occupying(queryPointOccupyingCamp(point), playerLst.Count);
+                point.Occupying(queryPointOccupyingCamp(point), playerLst.Count);
             }
         }
 

@@ -189,10 +189,10 @@ public class MapCore : SingletonUnity<MapCore> {
     private void checkLink(int x, int y, Vector2 offset, EGameCamp targetCamp, ref List<WalkWay> linkWays, out OccupyPoint linkOccupyPoint){
         linkOccupyPoint = null;
 
-        int x2 = x + (int)offset.x;
-        int y2 = y + (int)offset.y;
+        int nextX = x + (int)offset.x;
+        int nextY = y + (int)offset.y;
 
-        MapGrid mg = getMapGrid(x2, y2);
+        MapGrid mg = getMapGrid(nextX, nextY);
         if (mg == null){
             return;
         }
@@ -202,10 +202,10 @@ public class MapCore : SingletonUnity<MapCore> {
             // Coming in horizontally, the walk leaves along the corner's vertical component, and
             // the other way round.
             Vector2 cornerDir = offset.x != 0?new Vector2(0, corner.CornerDir.y):new Vector2(corner.CornerDir.x, 0);
-            checkLink(x2, y2, cornerDir, targetCamp, ref linkWays, out linkOccupyPoint);
+            checkLink(nextX, nextY, cornerDir, targetCamp, ref linkWays, out linkOccupyPoint);
         }else if (mg.GetType() == typeof(WalkWay)){
             linkWays.Add((WalkWay)mg);
-            checkLink(x2, y2, offset, targetCamp, ref linkWays, out linkOccupyPoint);
+            checkLink(nextX, nextY, offset, targetCamp, ref linkWays, out linkOccupyPoint);
         }else if (mg.GetType() == typeof(OccupyPoint)){
             if (mg.GameCamp == targetCamp){
                 linkOccupyPoint = (OccupyPoint)mg;

@@ -86,7 +86,7 @@ public class BundleRes : Res
         }
 
         AssetBundle bundle = null;
-        if (ResData.buildway == 1 && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
+        if (ResData.buildway == (int)BuildWay.collection && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
         {
             bundle = Singleton<AssetBundleManager>.Instance.BundleCache[ResData.bundleName];
         }
@@ -136,7 +136,7 @@ public class BundleRes : Res
 
         // Bundles with buildway 1 stay cached for reuse; any other bundle is unloaded with false,
         // which keeps the loaded asset alive.
-        if (ResData.buildway == 1)
+        if (ResData.buildway == (int)BuildWay.collection)
         {
             Singleton<AssetBundleManager>.Instance.CacheBundle(ResData.bundleName, bundle);
         }
@@ -159,7 +159,7 @@ public class BundleRes : Res
 
         ResData = data;
         AssetBundle bundle = null;
-        if (ResData.buildway == 1 && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
+        if (ResData.buildway == (int)BuildWay.collection && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
         {
             bundle = Singleton<AssetBundleManager>.Instance.BundleCache[ResData.bundleName];
         }
@@ -174,7 +174,7 @@ public class BundleRes : Res
         var obj = bundle.LoadAsset(ResData.name);
         Req.SetMainObj(obj);
 
-        if (ResData.buildway == 1)
+        if (ResData.buildway == (int)BuildWay.collection)
         {
             Singleton<AssetBundleManager>.Instance.CacheBundle(ResData.bundleName, bundle);
         }

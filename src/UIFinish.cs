@@ -88,11 +88,11 @@ public class UIFinish : UIBase {
 	/// </summary>
 	void ShowCoinsPercent()
 	{
-		int camp_A_percent = (SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[1].Score*100) / SingletonUnity<GameRuleCore>.Instance.CheckScore;
+		int camp_A_percent = (SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[(int)EGameCamp.A].Score*100) / SingletonUnity<GameRuleCore>.Instance.CheckScore;
 		camp_A_percent = camp_A_percent > 100 ? 100 : camp_A_percent;
 		camp_A_percent = camp_A_percent < 0 ? 0 : camp_A_percent;
 
-		int camp_B_percent = (SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[2].Score*100) / SingletonUnity<GameRuleCore>.Instance.CheckScore;
+		int camp_B_percent = (SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[(int)EGameCamp.B].Score*100) / SingletonUnity<GameRuleCore>.Instance.CheckScore;
 		camp_B_percent = camp_B_percent > 100 ? 100 : camp_B_percent;
 		camp_B_percent = camp_B_percent < 0 ? 0 : camp_B_percent;
 

@@ -634,12 +634,12 @@ public class UIGame : UIBase
         }
         _txtTm.text  = TimeExtend.GetStringSecond(restTime);
         // Camp A's score is read from key 1 and camp B's from key 2.
-        _txtCampAScore.text = SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[1].Score.ToString();
-        _txtCampBScore.text = SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[2].Score.ToString();
+        _txtCampAScore.text = SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[(int)EGameCamp.A].Score.ToString();
+        _txtCampBScore.text = SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[(int)EGameCamp.B].Score.ToString();
         // Share of CheckScore filled, drawn over a 996-unit bar. Example: score 50 of a CheckScore
         // of 200 gives a width of 249. Scores above CheckScore overrun the bar.
-        float ratioA = (float)SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[1].Score / (float)SingletonUnity<GameRuleCore>.Instance.CheckScore;
-        float ratioB = (float)SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[2].Score / (float)SingletonUnity<GameRuleCore>.Instance.CheckScore;
+        float ratioA = (float)SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[(int)EGameCamp.A].Score / (float)SingletonUnity<GameRuleCore>.Instance.CheckScore;
+        float ratioB = (float)SingletonUnity<GameRuleCore>.Instance.GameCampInfoDic[(int)EGameCamp.B].Score / (float)SingletonUnity<GameRuleCore>.Instance.CheckScore;
         Vector2 proSize = _campAProcessTrans.sizeDelta;
         proSize.x = ratioA * 996;
         _campAProcessTrans.sizeDelta = proSize;

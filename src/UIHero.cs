@@ -266,8 +266,8 @@ public class UIHero : UIBase
         viewHeroSkinsList.Clear();
         GameUtility.ClearAllChildren(scrollViewSkinRoot);
         // Each hero owns a block of 20 skin ids: hero 3 uses 41 to 60.
-        int startId = (currentHeroId - 1) * 20 + 1;
-        for (int i = 0; i < 20; i++)
+        int startId = (currentHeroId - 1) * (int)SkinConf.MaxSkinEachRole + 1;
+        for (int i = 0; i < (int)SkinConf.MaxSkinEachRole; i++)
         {
             // Ids missing from avatarTabel are skipped, so fewer than 20 skins can show.
             if(avatarTabel._tabel.TryGetValue(startId + i, out avatarTabelProp tabelProp))
@@ -322,7 +322,7 @@ public class UIHero : UIBase
 
         // Always shows the first skin of the hero's block (hero 2 gives 21), not the account's
         // chosen skin.
-        int avatarId = (id -1) * 20 + 1;
+        int avatarId = (id -1) * (int)SkinConf.MaxSkinEachRole + 1;
         spine = ShowAvatar(avatarId, heroShowTran);
         box_avatar = spine.GetComponent<SkeletonGraphic>();
         box_avatar_tran = box_avatar.gameObject.transform;

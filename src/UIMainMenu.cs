@@ -135,22 +135,22 @@ public class UIMainMenu : UIBase
         // Panel codes come from the button setup. Any code not listed here does nothing.
         switch (type)
         {
-            case 8:
+            case (int)EUIType.UIRank:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIRank);
                 break;
-            case 9:
+            case (int)EUIType.UICharacter:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UICharacter);
                 break;
-            case 10:
+            case (int)EUIType.UIShop:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIShop);
                 break;
-            case 12:
+            case (int)EUIType.UIMission:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIMission);
                 break;
-            case 14:
+            case (int)EUIType.UITalkWindow:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UITalkWindow);
                 break;
-            case 15:
+            case (int)EUIType.UIFeedback:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIFeedback);
                 break;
             default:

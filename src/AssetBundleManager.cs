@@ -27,9 +27,9 @@ public class AssetBundleManager : Singleton<AssetBundleManager>
     
     public void CleanUp()
     {
-        foreach (var va in _bundleCache)
+        foreach (var entry in _bundleCache)
         {
-            va.Value.Unload(false);
+            entry.Value.Unload(false);
         }
         
         _bundleCache.Clear();

@@ -2,41 +2,41 @@ using UnityEngine;
 
     public class MusicManager : SingletonUnity<MusicManager>
     {
-        private GameObject me;
-        private MusicPlayer mp;
+        private GameObject _emitter;
+        private MusicPlayer _player;
         
         public GameObject GetMusicEmitter()
         {
             // Unity's == null is also true after the emitter has been destroyed, so a destroyed
             // emitter is rebuilt here with a looping AudioSource and a new MusicPlayer.
-            if (me == null)
+            if (_emitter == null)
             {
-                me = new GameObject();
-                me.name = "Music Emitter";
+                _emitter = new GameObject();
+                _emitter.name = "Music Emitter";
 
-                me.AddComponent<AudioSource>();
-                me.GetComponent<AudioSource>().loop = true;
-                mp = me.AddComponent<MusicPlayer>();
+                _emitter.AddComponent<AudioSource>();
+                _emitter.GetComponent<AudioSource>().loop = true;
+                _player = _emitter.AddComponent<MusicPlayer>();
                 // Parented under the manager so the emitter goes with the manager's object.
-                me.transform.SetParent(this.transform);
+                _emitter.transform.SetParent(this.transform);
             }
-            return me;
+            return _emitter;
         }
 
         public MusicPlayer GetMusicPlayer()
         {
-            if (mp == null)
+            if (_player == null)
             {
-                mp = GetMusicEmitter().GetComponent<MusicPlayer>();
-                // Covers an emitter whose MusicPlayer component was removed; me has already been
-                // set by the GetMusicEmitter call above.
-                if(mp == null)
+                _player = GetMusicEmitter().GetComponent<MusicPlayer>();
+                // Covers an emitter whose MusicPlayer component was removed; _emitter has already
+                // been set by the GetMusicEmitter call above.
+                if(_player == null)
                 {
-                    mp = me.AddComponent<MusicPlayer>();
+                    _player = _emitter.AddComponent<MusicPlayer>();
                 }
             }
 
-            return mp;
+            return _player;
         }
 
         //直接播放音乐
@@ -44,14 +44,14 @@ using UnityEngine;
         {
             // No separator is added, so musicName must be the path relative to
             // PathManager.SoundPath.
-            AudioClip a = LoaderBase.LoadAsset<AudioClip>(PathManager.SoundPath + musicName);               
+            AudioClip clip = LoaderBase.LoadAsset<AudioClip>(PathManager.SoundPath + musicName);               
 
-            GetMusicPlayer().playMusic(a, fadeOut, fadeIn);
+            GetMusicPlayer().playMusic(clip, fadeOut, fadeIn);
         }
         //循环控制
-        public  void SetLoop(bool t)
+        public  void SetLoop(bool loop)
         {
-            GetMusicEmitter().GetComponent<AudioSource>().loop = t;
+            GetMusicEmitter().GetComponent<AudioSource>().loop = loop;
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ public class RandomToName : MonoBehaviour {
 	public InputField inputField;
 	public int type = 0;
 	public UIInit init;
-	public UILogin init2;
+	public UILogin login;
 
 	// Use this for initialization
 	void Start () {
@@ -16,7 +16,7 @@ public class RandomToName : MonoBehaviour {
 		} else if (type == 1) {
 			RandName ();
 			inputField.text = inputField.text + Random.Range (0, 1000000);
-			init2.OnBtnLoginClick ();
+			login.OnBtnLoginClick ();
 		} else if (type == 3) {
 			RandAccount ();
 			inputField.text = inputField.text + Random.Range (0, 1000000);

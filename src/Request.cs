@@ -86,15 +86,15 @@ public class BundleRequest : ResRequest
                 return false;
             }
 
-            var b = false;
+            var loaded = false;
             if (_loadRequest.isDone)
             {
                 SetMainObj(_loadRequest.asset);
-                b = true;
+                loaded = true;
                 _loadRequest = null;
             }
 
-            return !b;
+            return !loaded;
         }
     }
 

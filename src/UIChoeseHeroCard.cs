@@ -19,19 +19,19 @@ public class UIChoeseHeroCard : MonoBehaviour
     public GameObject black;
 
 
-    private heroTabelProp htp;
+    private heroTabelProp _hero;
 
     #region Public Method
 
     internal void Init(int tid, bool isShow)
     {
-        htp = heroTabel._tabel[tid];
-        this.id = htp.id;
+        _hero = heroTabel._tabel[tid];
+        this.id = _hero.id;
         selectState.SetActive(false);
         selectnameState.SetActive(false);
         normalState.SetActive(true);
         normalnameState.SetActive(true);
-        heroName.text = htp.Name;
+        heroName.text = _hero.Name;
         string imgUrl = avatarTabel._tabel[Singleton<Account>.Instance.SkinIdOfRole(this.id, 1)].image;
         heroImage.sprite = SpriteLoader.LoadUISprite("Common", imgUrl);
         // Locked heroes get an inactive button and the black overlay.
@@ -49,7 +49,7 @@ public class UIChoeseHeroCard : MonoBehaviour
         normalState.SetActive(false);
         normalnameState.SetActive(false);
         //播放英雄音乐试听
-        SingletonUnity<SoundManager>.Instance.PlaySound(htp.Sound + UnityEngine.Random.Range(1, 6));
+        SingletonUnity<SoundManager>.Instance.PlaySound(_hero.Sound + UnityEngine.Random.Range(1, 6));
     }
 
     public void SetNormal()

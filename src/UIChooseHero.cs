@@ -109,15 +109,15 @@ public class UIChooseHero : UIBase
     /// </summary>
     IEnumerator ShowMyHerosIE()
     {
-        List<int> intList = new List<int>();
+        List<int> shownIds = new List<int>();
         foreach (var u in Singleton<Account>.Instance.GetAllRoles().Values)
         {
             GameObject obj = Instantiate(baseRole, herosRootTrans, false);
             UIChoeseHeroCard card = obj.GetComponent<UIChoeseHeroCard>();
             card.Init(u.tid, true);
-            // intList records ids already shown so the second pass adds only heroes the account
+            // shownIds records ids already shown so the second pass adds only heroes the account
             // lacks.
-            intList.Add(u.tid);
+            shownIds.Add(u.tid);
 
             obj.transform.localScale = Vector3.one;
             // Dictionary.Add throws on a duplicate id; each id is added once because owned ids are
@@ -128,9 +128,9 @@ public class UIChooseHero : UIBase
         foreach (var u in heroTabel._tabel.Values)
         {
             bool isShow = false;
-            for (int i = 0; i < intList.Count; i++)
+            for (int i = 0; i < shownIds.Count; i++)
             {
-                if (u.id == intList[i])
+                if (u.id == shownIds[i])
                 {
                     isShow = true;
                 }
@@ -142,7 +142,7 @@ public class UIChooseHero : UIBase
                 GameObject obj = Instantiate(baseRole, herosRootTrans, false);
                 UIChoeseHeroCard card = obj.GetComponent<UIChoeseHeroCard>();
                 card.Init(u.id, false);
-                intList.Add(u.id);
+                shownIds.Add(u.id);
 
                 obj.transform.localScale = Vector3.one;
                 roleList.Add(u.id, card);
@@ -209,8 +209,8 @@ public class UIChooseHero : UIBase
         // skin id.
         int avatarId = Singleton<Account>.Instance.SkinIdOfRole(currentRoleId, 1);
         fallAnimator.SetTrigger("select");
-        var pri = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[avatarId].res);
-        spine = Instantiate(pri, SpineTrans, false);
+        var prefab = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[avatarId].res);
+        spine = Instantiate(prefab, SpineTrans, false);
         box_avatar = spine.GetComponent<SkeletonGraphic>();
         box_avatar.AnimationState.SetAnimation(0, "idle", true);
         spine.transform.localScale = Vector3.one * 2;

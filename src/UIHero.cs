@@ -124,9 +124,9 @@ public class UIHero : UIBase
     IEnumerator ShowHeroListIE()
     {
         var roles = Singleton<Account>.Instance.GetAllRoles();
-        foreach (var u1 in heroTabel._tabel.Values)
+        foreach (var row in heroTabel._tabel.Values)
         {
-            if(u1.Open == 0)
+            if(row.Open == 0)
             {
                 continue;
             }
@@ -137,10 +137,10 @@ public class UIHero : UIBase
             var info = hero.GetComponent<UIHeroInfo>();
             // Init for hero 1 sends "UpdateHeroInfo", so the listener added in Start must already
             // exist.
-            info.Init(u1, viewHerosList);
-            viewHerosList.Add(u1.id, info);
+            info.Init(row, viewHerosList);
+            viewHerosList.Add(row.id, info);
             // Owned heroes lose their dark overlay and get a white name.
-            if (roles.TryGetValue(u1.id, out tRole trole))
+            if (roles.TryGetValue(row.id, out tRole _))
             {
                 info.InitHave();
             }
@@ -302,8 +302,8 @@ public class UIHero : UIBase
     GameObject ShowAvatar(int avatarId, Transform parent)
     {
         GameUtility.ClearAllChildren(parent);
-        var pri = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[avatarId].res);
-        var avatar = Instantiate(pri);
+        var prefab = (GameObject)Resources.Load("Avatar/UIAvatar/" + avatarTabel._tabel[avatarId].res);
+        var avatar = Instantiate(prefab);
         avatar.GetComponent<SkeletonGraphic>().AnimationState.SetAnimation(0, "idle", true);
 
         avatar.transform.SetParent(parent);

@@ -31,7 +31,7 @@ public class UIHeroInfo : MonoBehaviour
 
     Dictionary<int, UIHeroInfo> buttonList;
 
-    heroTabelProp htp;
+    heroTabelProp _hero;
 
     /// <summary>
     /// 初始化
@@ -39,7 +39,7 @@ public class UIHeroInfo : MonoBehaviour
     /// <param name="val"></param>
     internal void Init(heroTabelProp val, Dictionary<int,UIHeroInfo> list)
     {
-        htp = val;
+        _hero = val;
         id = val.id;
         heroNameText.text = val.Name;
         buttonList = list;
@@ -75,6 +75,6 @@ public class UIHeroInfo : MonoBehaviour
         Messenger<int>.Invoke("UpdateHeroInfo", id);
 
         // Plays a sound from the hero's Sound name plus 1 to 3 (4 excluded).
-        SingletonUnity<SoundManager>.Instance.PlaySound(htp.Sound + Random.Range(1, 4));
+        SingletonUnity<SoundManager>.Instance.PlaySound(_hero.Sound + Random.Range(1, 4));
     }
 }

@@ -16,15 +16,15 @@ public class UIHeroSkinInfo : MonoBehaviour
     public GameObject black;
 
     Dictionary<int, UIHeroSkinInfo> buttonList;
-    internal void Init(avatarTabelProp val, Dictionary<int, UIHeroSkinInfo> list, int fid)
+    internal void Init(avatarTabelProp val, Dictionary<int, UIHeroSkinInfo> list, int skinIndex)
     {
         skinName.text = val.name;
         id = val.id;
         buttonList = list;
         skinImage.sprite = SpriteLoader.LoadUISprite("Common", val.image);
-        // fid is the index within the hero's 20-skin block; only index 0 starts selected with its
-        // dark overlay removed.
-        if ( fid == 0)
+        // skinIndex is the index within the hero's 20-skin block; only index 0 starts selected,
+        // with its dark overlay removed.
+        if ( skinIndex == 0)
         {
             selectState.SetActive(true);
             normalState.SetActive(false);

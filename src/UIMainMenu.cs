@@ -50,23 +50,21 @@ public class UIMainMenu : UIBase
     /// </summary>
     public void InitRank()
     {
-        Transform go = rank.GetChild(0);
-        Transform post = rank.GetChild(1);
-        Transform level = rank.GetChild(2);
+        Transform icon = rank.GetChild(0);
+        Transform title = rank.GetChild(1);
+        Transform stars = rank.GetChild(2);
 
-        for (int i = 0; i < level.childCount; i++)
+        for (int i = 0; i < stars.childCount; i++)
         {
-            level.GetChild(i).gameObject.SetActive(false);
+            stars.GetChild(i).gameObject.SetActive(false);
         }
 
-        Dictionary<int, rankTabelProp>.ValueCollection prop = rankTabel._tabel.Values;
-
         // The rank level and level count are concatenated into a single string.
-        post.GetComponent<Text>().text = Singleton<Account>.Instance.Rank.rank_level + Singleton<Account>.Instance.Rank.level_count;
+        title.GetComponent<Text>().text = Singleton<Account>.Instance.Rank.rank_level + Singleton<Account>.Instance.Rank.level_count;
 
         for (int i = 0; i < Singleton<Account>.Instance.Rank.star_count; i++)
         {
-            UnityEngine.Object.Instantiate(star, level, false);
+            UnityEngine.Object.Instantiate(star, stars, false);
         }
     }
 

@@ -58,8 +58,6 @@ public class UIMission : UIBase
         GameUtility.ClearAllChildren(scrollViewRoot);
 
         GameObject obj;
-        List<UIMissionBase> buttonList1 = new List<UIMissionBase>();
-        List<UIMissionBase> buttonList2 = new List<UIMissionBase>();
 
         // A status other than 0, 1 or 2 is never shown.
         foreach (var u in Singleton<Account>.Instance.GetMissionDaily().Mission.Values)

@@ -26,21 +26,21 @@ public class UIMissionBase : MonoBehaviour
     public void Init(data_cs data)
     {
         // data.mID must exist in missionTabel; a missing key throws.
-        missionTabelProp m = missionTabel._tabel[data.mID];
-        missionId = m.id;
+        missionTabelProp mission = missionTabel._tabel[data.mID];
+        missionId = mission.id;
         state = data.mStatus;
 
-        missionIcon.sprite = SpriteLoader.LoadUISprite("Common", m.icon);
-        missionName.text = m.name;
-        missionInfo.text = m.info;
+        missionIcon.sprite = SpriteLoader.LoadUISprite("Common", mission.icon);
+        missionName.text = mission.name;
+        missionInfo.text = mission.info;
 
         // Any award type other than "money" is shown as gems.
-        string at = m.awardType == "money" ? "奖励：金币+" : "奖励：钻石+";
-        string av = m.awardValue.ToString();
-        string active = "    活跃度+" + m.active;
-        missionAward.text = at + av + active;
+        string awardKind = mission.awardType == "money" ? "奖励：金币+" : "奖励：钻石+";
+        string awardValue = mission.awardValue.ToString();
+        string active = "    活跃度+" + mission.active;
+        missionAward.text = awardKind + awardValue + active;
         // Shows progress against the target, e.g. 3/5 when mProgress is 3 and arg1 is 5.
-        missionSchedule.text = data.mProgress + "/" + m.arg1;
+        missionSchedule.text = data.mProgress + "/" + mission.arg1;
 
         //已领取
         if (data.mStatus == 2)

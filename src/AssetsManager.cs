@@ -123,10 +123,8 @@ public class AssetsManager : Singleton<AssetsManager>
     /// </summary>
     public bool IsloadResFromCache(int resID, out resTabelProp res)
     {
-        bool result = false;
-        res = default(resTabelProp);
         res = LocalResMap[resID];
-        return result;
+        return false;
     }
 
     public bool HaveResByPath(string resPath)

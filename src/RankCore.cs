@@ -41,15 +41,15 @@ public class RankCore : Singleton<RankCore> {
 
 		public void GetRankList(netprotocol.GetRankListToC data){
 
-            List<rank_data> m_RankListData = new List<rank_data>();
+            List<rank_data> rankList = new List<rank_data>();
             foreach (var rank in data.rank_list)
             {
-                rank_data _data = new rank_data();
-                _data.Init(rank.pid, rank.total_match_count, rank.won_match_count, rank.lv, rank.exp, rank.nickname);
-                m_RankListData.Add(_data);
+                rank_data row = new rank_data();
+                row.Init(rank.pid, rank.total_match_count, rank.won_match_count, rank.lv, rank.exp, rank.nickname);
+                rankList.Add(row);
             }
             // A fresh list is built on each reply, so the UI never holds one that later gets
             // changed here.
-            Messenger<List<rank_data>>.Invoke("ShowRankList", m_RankListData);
+            Messenger<List<rank_data>>.Invoke("ShowRankList", rankList);
 		}
 }

@@ -54,9 +54,7 @@ public class NormalRes : Res
         if (Req == null)
         {
             Req = new NormalResRequest(ResData.path + ResData.name);
-            UnityEngine.Object obj = Resources.Load(data.path + data.name);
-            
-            Req.SetMainObj(obj);
+            Req.SetMainObj(Resources.Load(data.path + data.name));
         }
     }
 
@@ -171,8 +169,7 @@ public class BundleRes : Res
             bundle = AssetBundle.LoadFromFile(PathManager.GetPersistentIOPath() + ResData.bundleName);
         }
         Req = new BundleRequest(bundle, ResData.name);
-        var obj = bundle.LoadAsset(ResData.name);
-        Req.SetMainObj(obj);
+        Req.SetMainObj(bundle.LoadAsset(ResData.name));
 
         if (ResData.buildway == (int)BuildWay.collection)
         {

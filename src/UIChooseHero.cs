@@ -80,14 +80,14 @@ public class UIChooseHero : UIBase
     void Countdown()
     {
         countdownTime -= Time.deltaTime;
-        // The cast truncates toward zero, so the label reads 00 from 0.99 down to -0.99 and t only
-        // goes negative after a further second.
-        int t = (int)countdownTime;
-        string str = t >= 10 ? t.ToString() : "0" + t.ToString();
-        countdown.text = "倒计时  <color=\"white\">00:" + str + "</color>";
+        // The cast truncates toward zero, so the label reads 00 from 0.99 down to -0.99 and seconds
+        // only goes negative after a further second.
+        int seconds = (int)countdownTime;
+        string secondsText = seconds >= 10 ? seconds.ToString() : "0" + seconds.ToString();
+        countdown.text = "倒计时  <color=\"white\">00:" + secondsText + "</color>";
 
-        // isStart makes the auto-start fire once even though later frames keep t below zero.
-        if (t < 0 && !isStart)
+        // isStart makes the auto-start fire once even though later frames keep seconds below zero.
+        if (seconds < 0 && !isStart)
         {
             isStart = true;
             // On timeout the player gets hero 1 whatever was selected, so currentRoleId is never 0

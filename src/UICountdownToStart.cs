@@ -16,25 +16,25 @@ public class UICountdownToStart : UIBase
 
     private void Update()
     {
-        int t = SingletonUnity<GameCore>.Instance.PreludeDuration;
-        if(t > 3)
+        int count = SingletonUnity<GameCore>.Instance.PreludeDuration;
+        if(count > 3)
         {
             obj.SetActive(false);
             return;
         }
 
-        if (t > 0)
+        if (count > 0)
         {
             obj.SetActive(true);
             // infoList is indexed by the count 1 to 3, so it needs at least four entries with
             // index 0 unused.
-            info.text = infoList[t];
+            info.text = infoList[count];
             return;
         }
 
         // isClose makes the banner, close coroutine and Prelude hide run once while the count
         // stays at 0.
-        if (t == 0 && !isClose)
+        if (count == 0 && !isClose)
         {
             isClose = true;
             info.fontSize = 100;

@@ -498,8 +498,8 @@ public class UIGame : UIBase
             item_03_can_use = true;
         }
 
-        GamePlayer p = SingletonUnity<GameCore>.Instance.Master;
-        attack_cd.fillAmount = p.GetSkill(ESkillType.Fixed).CoolingRatio;
+        GamePlayer master = SingletonUnity<GameCore>.Instance.Master;
+        attack_cd.fillAmount = master.GetSkill(ESkillType.Fixed).CoolingRatio;
     }
     
 
@@ -705,7 +705,7 @@ public class UIGame : UIBase
     /// </summary>
     void CheckSkillOff()
     {
-        skillIsOff = SingletonUnity<GameCore>.Instance.Master.CheckStatus(EEntityStatus.ChangeToSheep) || SingletonUnity<GameCore>.Instance.Master.CheckStatus(EEntityStatus.Stun) ? true : false;
+        skillIsOff = SingletonUnity<GameCore>.Instance.Master.CheckStatus(EEntityStatus.ChangeToSheep) || SingletonUnity<GameCore>.Instance.Master.CheckStatus(EEntityStatus.Stun);
 
         if (skillIsOff)
         {

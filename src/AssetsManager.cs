@@ -317,24 +317,24 @@ public class AssetsManager : Singleton<AssetsManager>
     {
         _curResMapByID.Clear();
         _curResMapByPath.Clear();
-        foreach (var curResLst in _curResLst.List)
+        foreach (var res in _curResLst.List)
         {
-            if (!_curResMapByID.ContainsKey(curResLst.id))
+            if (!_curResMapByID.ContainsKey(res.id))
             {
-                _curResMapByID.Add(curResLst.id, curResLst);
+                _curResMapByID.Add(res.id, res);
             }
             else
             {
-                Debug.LogErrorFormat("Res Re ID : {0}", curResLst.id);
+                Debug.LogErrorFormat("Res Re ID : {0}", res.id);
             }
 
-            if (!_curResMapByPath.ContainsKey(curResLst.path + curResLst.name))
+            if (!_curResMapByPath.ContainsKey(res.path + res.name))
             {
-                _curResMapByPath.Add(curResLst.path + curResLst.name, curResLst);
+                _curResMapByPath.Add(res.path + res.name, res);
             }
             else
             {
-                Debug.LogErrorFormat("Res Re Name : {0}", curResLst.path + curResLst.name);
+                Debug.LogErrorFormat("Res Re Name : {0}", res.path + res.name);
             }
         }
     }

@@ -50,7 +50,6 @@ public class WindowPanel : MonoBehaviour {
 		}
 		Vector2 keepScale = thisT.localScale;
 		float currentTime = 0;
-		float startTime = Time.time;
 		// Steps run timeMax / rateTime times: with .08 and .01, eight steps of .005 each, so the
 		// scale changes by about .04.
 		while (currentTime < timeMax) {
@@ -59,7 +58,6 @@ public class WindowPanel : MonoBehaviour {
 			yield return new WaitForSeconds (rateTime);
 		}
 		currentTime = 0;
-		startTime = Time.time;
 		while (currentTime < timeMax) {
 			thisT.localScale = new Vector2 (thisT.localScale.x - speed, thisT.localScale.y - speed);
 			currentTime += rateTime;
@@ -79,7 +77,6 @@ public class WindowPanel : MonoBehaviour {
 	{
 		Vector2 keepScale = thisT.localScale;
 		float currentTime = 0;
-		float startTime = Time.time;
 		while (currentTime < timeMax) {
 			thisT.localScale = new Vector2 (thisT.localScale.x - speed, thisT.localScale.y - speed);
 			currentTime += rateTime;

@@ -116,7 +116,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept as "key=type:value" lines in a file under persistentDataPath.</summary>
+    /// <summary>Kept as "key=value" lines in a file under persistentDataPath.</summary>
     public static class PlayerPrefs
     {
         private static Dictionary<string, string> _values;

@@ -54,9 +54,7 @@ public class NormalRes : Res
         if (Req == null)
         {
             Req = new NormalResRequest(ResData.path + ResData.name);
-            UnityEngine.Object obj = Resources.Load(data.path + data.name);
-            
-            Req.SetMainObj(obj);
+            Req.SetMainObj(Resources.Load(data.path + data.name));
         }
     }
 
@@ -86,7 +84,7 @@ public class BundleRes : Res
         }
 
         AssetBundle bundle = null;
-        if (ResData.buildway == 1 && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
+        if (ResData.buildway == (int)BuildWay.collection && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
         {
             bundle = Singleton<AssetBundleManager>.Instance.BundleCache[ResData.bundleName];
         }
@@ -136,7 +134,7 @@ public class BundleRes : Res
 
         // Bundles with buildway 1 stay cached for reuse; any other bundle is unloaded with false,
         // which keeps the loaded asset alive.
-        if (ResData.buildway == 1)
+        if (ResData.buildway == (int)BuildWay.collection)
         {
             Singleton<AssetBundleManager>.Instance.CacheBundle(ResData.bundleName, bundle);
         }
@@ -159,7 +157,7 @@ public class BundleRes : Res
 
         ResData = data;
         AssetBundle bundle = null;
-        if (ResData.buildway == 1 && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
+        if (ResData.buildway == (int)BuildWay.collection && Singleton<AssetBundleManager>.Instance.BundleCache.ContainsKey(ResData.bundleName))
         {
             bundle = Singleton<AssetBundleManager>.Instance.BundleCache[ResData.bundleName];
         }
@@ -171,10 +169,9 @@ public class BundleRes : Res
             bundle = AssetBundle.LoadFromFile(PathManager.GetPersistentIOPath() + ResData.bundleName);
         }
         Req = new BundleRequest(bundle, ResData.name);
-        var obj = bundle.LoadAsset(ResData.name);
-        Req.SetMainObj(obj);
+        Req.SetMainObj(bundle.LoadAsset(ResData.name));
 
-        if (ResData.buildway == 1)
+        if (ResData.buildway == (int)BuildWay.collection)
         {
             Singleton<AssetBundleManager>.Instance.CacheBundle(ResData.bundleName, bundle);
         }

@@ -50,23 +50,21 @@ public class UIMainMenu : UIBase
     /// </summary>
     public void InitRank()
     {
-        Transform go = rank.GetChild(0);
-        Transform post = rank.GetChild(1);
-        Transform level = rank.GetChild(2);
+        Transform icon = rank.GetChild(0);
+        Transform title = rank.GetChild(1);
+        Transform stars = rank.GetChild(2);
 
-        for (int i = 0; i < level.childCount; i++)
+        for (int i = 0; i < stars.childCount; i++)
         {
-            level.GetChild(i).gameObject.SetActive(false);
+            stars.GetChild(i).gameObject.SetActive(false);
         }
 
-        Dictionary<int, rankTabelProp>.ValueCollection prop = rankTabel._tabel.Values;
-
         // The rank level and level count are concatenated into a single string.
-        post.GetComponent<Text>().text = Singleton<Account>.Instance.Rank.rank_level + Singleton<Account>.Instance.Rank.level_count;
+        title.GetComponent<Text>().text = Singleton<Account>.Instance.Rank.rank_level + Singleton<Account>.Instance.Rank.level_count;
 
         for (int i = 0; i < Singleton<Account>.Instance.Rank.star_count; i++)
         {
-            UnityEngine.Object.Instantiate(star, level, false);
+            UnityEngine.Object.Instantiate(star, stars, false);
         }
     }
 
@@ -135,22 +133,22 @@ public class UIMainMenu : UIBase
         // Panel codes come from the button setup. Any code not listed here does nothing.
         switch (type)
         {
-            case 8:
+            case (int)EUIType.UIRank:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIRank);
                 break;
-            case 9:
+            case (int)EUIType.UICharacter:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UICharacter);
                 break;
-            case 10:
+            case (int)EUIType.UIShop:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIShop);
                 break;
-            case 12:
+            case (int)EUIType.UIMission:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIMission);
                 break;
-            case 14:
+            case (int)EUIType.UITalkWindow:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UITalkWindow);
                 break;
-            case 15:
+            case (int)EUIType.UIFeedback:
                 SingletonUnity<UIManager>.Instance.AddShow(EUIType.UIFeedback);
                 break;
             default:

@@ -27,21 +27,21 @@ public class UDPClient_Obsolete : SingletonUnity<UDPClient_Obsolete>
     /// </summary>
     private void ReadUdp()
     {
-        byte[] array = client.Read();
-        if (array == null)
+        byte[] message = client.Read();
+        if (message == null)
         {
             return;
         }
 
         // Takes the message ID from the first 2 bytes in machine byte order.
-        byte[] array2 = new byte[2];
-        Array.Copy(array, 0, array2, 0, 2);
-        short mainID = BitConverter.ToInt16(array2, 0);
-        int num = array.Length - 2;
-        byte[] array3 = new byte[num];
-        Array.Copy(array, 2, array3, 0, num);
+        byte[] idBytes = new byte[2];
+        Array.Copy(message, 0, idBytes, 0, 2);
+        short mainID = BitConverter.ToInt16(idBytes, 0);
+        int bodyLength = message.Length - 2;
+        byte[] body = new byte[bodyLength];
+        Array.Copy(message, 2, body, 0, bodyLength);
         string name = Singleton<MessageHelper>.Instance.GetName(mainID);
-        object o = NetCore.ProtobufUtility.Deserialize(array3, name);
+        object o = NetCore.ProtobufUtility.Deserialize(body, name);
         Messenger<object>.Invoke(name, o);
     }
 
@@ -67,20 +67,20 @@ public class UDPClient_Obsolete : SingletonUnity<UDPClient_Obsolete>
     /// </summary>
     public void SendMsg(object msgObject)
     {
-        int iD = Singleton<MessageHelper>.Instance.GetID(msgObject.ToString());
-        string name = Singleton<MessageHelper>.Instance.GetName(iD);
-        byte[] array = NetCore.ProtobufUtility.Serialize(msgObject);
-        short num = (short)(array.Length + 2 + 2);
-        byte[] array2 = new byte[num];
-        int num2 = 0;
-        byte[] bytes = BitConverter.GetBytes(num);
-        Array.Copy(bytes, 0, array2, num2, 2);
-        num2 += 2;
-        byte[] bytes2 = BitConverter.GetBytes(iD);
-        Array.Copy(bytes2, 0, array2, num2, 2);
-        num2 += 2;
-        Array.Copy(array, 0, array2, num2, array.Length);
-        client.SendMsg(array2);
+        int msgID = Singleton<MessageHelper>.Instance.GetID(msgObject.ToString());
+        string name = Singleton<MessageHelper>.Instance.GetName(msgID);
+        byte[] body = NetCore.ProtobufUtility.Serialize(msgObject);
+        short length = (short)(body.Length + 2 + 2);
+        byte[] packet = new byte[length];
+        int offset = 0;
+        byte[] lengthBytes = BitConverter.GetBytes(length);
+        Array.Copy(lengthBytes, 0, packet, offset, 2);
+        offset += 2;
+        byte[] idBytes = BitConverter.GetBytes(msgID);
+        Array.Copy(idBytes, 0, packet, offset, 2);
+        offset += 2;
+        Array.Copy(body, 0, packet, offset, body.Length);
+        client.SendMsg(packet);
     }
 
     public void OnClose()

@@ -10,18 +10,18 @@ public class UDPPacketBuilder : Singleton<UDPPacketBuilder>
     /// </summary>
     public byte[] Getpack(object protobufObject, ushort msgID)
     {
-        ushort num = 0;
+        ushort len = 0;
         if (protobufObject != null)
         {
-            byte[] array = NetCore.ProtobufUtility.Serialize(protobufObject);
+            byte[] body = NetCore.ProtobufUtility.Serialize(protobufObject);
             // The total counts both 2-byte headers: a 20-byte body gives 24.
-            num = (ushort)(array.Length + 2 + 2);
-            byte[] array2 = new byte[num];
+            len = (ushort)(body.Length + 2 + 2);
+            byte[] packet = new byte[len];
             int offset = 0;
-            ByteHelper.WriteUInt16(ref array2, ref offset, num);
-            ByteHelper.WriteUInt16(ref array2, ref offset, msgID);
-            ByteHelper.WriteBytes(ref array2, ref offset, array, array.Length);
-            return array2;
+            ByteHelper.WriteUInt16(ref packet, ref offset, len);
+            ByteHelper.WriteUInt16(ref packet, ref offset, msgID);
+            ByteHelper.WriteBytes(ref packet, ref offset, body, body.Length);
+            return packet;
         }
 
         return null;

@@ -11,14 +11,14 @@ public class UDPPacketParser : Singleton<UDPPacketParser>
     public void ParseMsg(byte[] data)
     {
         int offset = 0;
-        ushort msgID = ByteHelper.ReadUInt16(data, offset);
+        ushort len = ByteHelper.ReadUInt16(data, offset);
         offset += 2;
-        ushort num = ByteHelper.ReadUInt16(data, offset);
+        ushort msgID = ByteHelper.ReadUInt16(data, offset);
         offset += 2;
         // Everything after the 4-byte header is body.
         int count = data.Length - 4;
         byte[] objData = ByteHelper.ReadBytes(data, offset, count);
-        string name = Singleton<MessageHelper>.Instance.GetName(num);
+        string name = Singleton<MessageHelper>.Instance.GetName(msgID);
         SendMessage(name, objData);
     }
 

@@ -26,11 +26,11 @@ public class TCPSocket : SocketBase
         }
 
         Debug.Log("Start create tcp connect!");
-        AddressFamily iPAddrInfo = NetCore.GetIPAddrInfo(ref serverAddress);
+        AddressFamily addressFamily = NetCore.GetIPAddrInfo(ref serverAddress);
 
         Debug.LogFormat("创建TCPSocket链接 [ip : {0}, port : {1}]", serverAddress, port);
 
-        _connection = new Socket(iPAddrInfo, SocketType.Stream, ProtocolType.Tcp);
+        _connection = new Socket(addressFamily, SocketType.Stream, ProtocolType.Tcp);
         // Turns off Nagle batching so small game messages go out at once.
         _connection.NoDelay = true;
         // Uses the first resolved address; DNS results with no entries will throw here.
@@ -121,14 +121,14 @@ public class TCPSocket : SocketBase
                 _connection.EndConnect(iar);
                 // The receive buffer is allocated before CreateConnectCompleted is raised, and the
                 // first read starts after it.
-                byte[] state = new byte[66535];
+                byte[] buffer = new byte[NetCore._BUFFER_SIZE];
 
                 if (CreateConnectCompleted != null)
                 {
                     CreateConnectCompleted(new CreateConnectionAsyncArgs(true));
                 }
 
-                _connection.BeginReceive(state, 0, 66535, SocketFlags.None, ar => KeepConnect(ar, (Socket)iar.AsyncState), state);
+                _connection.BeginReceive(buffer, 0, NetCore._BUFFER_SIZE, SocketFlags.None, ar => KeepConnect(ar, (Socket)iar.AsyncState), buffer);
             }
             else if (CreateConnectCompleted != null)
             {
@@ -157,19 +157,19 @@ public class TCPSocket : SocketBase
     {
         try
         {
-            int num = socket.EndReceive(iar);
-            if (num > 0)
+            int bytesRead = socket.EndReceive(iar);
+            if (bytesRead > 0)
             {
-                byte[] array = (byte[])iar.AsyncState;
-                if (this.SocketMessageReceivedFromServer != null && array != null)
+                byte[] buffer = (byte[])iar.AsyncState;
+                if (this.SocketMessageReceivedFromServer != null && buffer != null)
                 {
-                    this.SocketMessageReceivedFromServer(new SocketMessageReceivedFromServer(array, num));
+                    this.SocketMessageReceivedFromServer(new SocketMessageReceivedFromServer(buffer, bytesRead));
                 }
 
                 // Each read gets a new buffer because the previous one was handed to listeners,
                 // who may still hold it.
-                array = new byte[66535];
-                socket.BeginReceive(array, 0, 66535, SocketFlags.None, ar => KeepConnect(ar, socket), array);
+                buffer = new byte[NetCore._BUFFER_SIZE];
+                socket.BeginReceive(buffer, 0, NetCore._BUFFER_SIZE, SocketFlags.None, ar => KeepConnect(ar, socket), buffer);
             }
             else if (socket == _connection)
             {

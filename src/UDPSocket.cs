@@ -43,11 +43,11 @@ public class UDPSocket : SocketBase
         }
 
         Debug.Log("Start create udp connect!");
-        AddressFamily iPAddrInfo = NetCore.GetIPAddrInfo(ref serverAddress);
+        AddressFamily addressFamily = NetCore.GetIPAddrInfo(ref serverAddress);
         Debug.LogFormat("创建UDPSocket链接 [ip : {0}, port : {1}]", serverAddress, port);
-        _connection = new Socket(iPAddrInfo, SocketType.Dgram, ProtocolType.Udp);
+        _connection = new Socket(addressFamily, SocketType.Dgram, ProtocolType.Udp);
         IPEndPoint localEP = null;
-        if (iPAddrInfo == AddressFamily.InterNetwork)
+        if (addressFamily == AddressFamily.InterNetwork)
         {
             localEP = new IPEndPoint(IPAddress.Any, 0);
         }
@@ -56,7 +56,7 @@ public class UDPSocket : SocketBase
             localEP = new IPEndPoint(IPAddress.IPv6Any, 0);
         }
 
-        _serverEP = (EndPoint)localEP;
+        _serverEP = localEP;
         _connection.Bind(_serverEP);
         // The socket is non-blocking, so the receive loop relies on Poll to wait for data.
         _connection.Blocking = false;
@@ -86,12 +86,12 @@ public class UDPSocket : SocketBase
                     continue;
                 }
 
-                int num = _connection.Receive(receiveBuffer);
-                if (this.SocketMessageReceivedFromServer != null && num > 0)
+                int bytesRead = _connection.Receive(receiveBuffer);
+                if (this.SocketMessageReceivedFromServer != null && bytesRead > 0)
                 {
                     // Listeners are handed the shared buffer, and the next receive overwrites it,
                     // so they must copy the bytes before returning.
-                    this.SocketMessageReceivedFromServer(new SocketMessageReceivedFromServer(receiveBuffer, num));
+                    this.SocketMessageReceivedFromServer(new SocketMessageReceivedFromServer(receiveBuffer, bytesRead));
                 }
             }
             catch (SocketException ex)

@@ -40,7 +40,7 @@ public class UDPSocket_Obsolete
         // Binds to any local address and a system-chosen port; the server endpoint is set
         // separately by InitServerEP.
         IPEndPoint localEP = new IPEndPoint(IPAddress.Any, 0);
-        serverEP = (EndPoint)localEP;
+        serverEP = localEP;
         socket.Bind(serverEP);
 
         bufferData = new byte[bufferSize];

@@ -14,7 +14,7 @@ public class ProtobufUtility
     /// </summary>
     public ProtobufUtility()
     {
-        InitProtobufTypes(base.GetType().Assembly);
+        InitProtobufTypes(GetType().Assembly);
     }
 
     public byte[] Serialize(object data)
@@ -26,9 +26,9 @@ public class ProtobufUtility
             // The stream is rewound before reading, otherwise Read would start at the end and
             // return nothing.
             memoryStream.Position = 0L;
-            int num = (int)memoryStream.Length;
-            result = new byte[num];
-            memoryStream.Read(result, 0, num);
+            int length = (int)memoryStream.Length;
+            result = new byte[length];
+            memoryStream.Read(result, 0, length);
         }
 
         return result;
@@ -48,8 +48,8 @@ public class ProtobufUtility
         Type[] types = assembly.GetTypes();
         foreach (Type type in types)
         {
-            ProtoContractAttribute[] array = (ProtoContractAttribute[])type.GetCustomAttributes(typeof(ProtoContractAttribute), inherit: false);
-            if (array.Length > 0 && type.IsClass)
+            ProtoContractAttribute[] contracts = (ProtoContractAttribute[])type.GetCustomAttributes(typeof(ProtoContractAttribute), inherit: false);
+            if (contracts.Length > 0 && type.IsClass)
             {
                 // Types are keyed by short name without namespace, so two contracts with the same
                 // name cause Add to throw.

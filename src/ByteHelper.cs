@@ -33,33 +33,30 @@ using System.Text;
         {
             byte[] tmp = new byte[4];
             Array.Copy(data, from, tmp, 0, 4);
-            int result = BitConverter.ToInt32(tmp, 0);
-            return result;
+            return BitConverter.ToInt32(tmp, 0);
         }
         public static string ReadString(byte[] data, int from, int len)
         {
             byte[] tmp = new byte[len];
             Array.Copy(data, from, tmp, 0, len);
-            string result = Encoding.UTF8.GetString(tmp);
-            return result;
+            return Encoding.UTF8.GetString(tmp);
         }
         public static UInt16 ReadUInt16(byte[] data, int from)
         {
             byte[] tmp = new byte[2];
             Array.Copy(data, from, tmp, 0, 2);
-            UInt16 result = BitConverter.ToUInt16(tmp, 0);
-            return result;
+            return BitConverter.ToUInt16(tmp, 0);
         }
-        public static void WriteUInt16(ref byte[] packet, ref int writeIndex, UInt16 num)
+        public static void WriteUInt16(ref byte[] packet, ref int writeIndex, UInt16 value)
         {
-            byte[] bytenum = BitConverter.GetBytes(num);
-            Array.Copy(bytenum, 0, packet, writeIndex, 2);
+            byte[] bytes = BitConverter.GetBytes(value);
+            Array.Copy(bytes, 0, packet, writeIndex, 2);
             writeIndex += 2;
         }
-        public static void WriteInt32(ref byte[] packet, ref int writeIndex, int num)
+        public static void WriteInt32(ref byte[] packet, ref int writeIndex, int value)
         {
-            byte[] bytenum = BitConverter.GetBytes(num);
-            Array.Copy(bytenum, 0, packet, writeIndex, 4);
+            byte[] bytes = BitConverter.GetBytes(value);
+            Array.Copy(bytes, 0, packet, writeIndex, 4);
             writeIndex += 4;
         }
         public static void WriteBytes(ref byte[] packet, ref int writeIndex, byte[] data, int len)
@@ -75,7 +72,6 @@ using System.Text;
         {
             // Offset 6 skips the length, message ID and mark fields (2 + 2 + 2), so this reads the
             // env serial that TCPPacketBuilder writes.
-            int SN = ReadInt32(packet, 6);
-            return SN;
+            return ReadInt32(packet, 6);
         }
     }

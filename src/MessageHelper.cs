@@ -14,13 +14,10 @@ public class MessageHelper : Singleton<MessageHelper>
         for (int i = 0; i < values.Length; i++)
         {
             MessageId messageId = (MessageId)values.GetValue(i);
-            int num = 0;
-            num = (int)messageId;
-
             // Keys have the form "netprotocol.<enum name>ToS". A duplicate key throws, so call
             // Init only once.
             string msgName = "netprotocol." + messageId.ToString() + "ToS";
-            dicMessage.Add(msgName, num);
+            dicMessage.Add(msgName, (int)messageId);
         }
     }
 

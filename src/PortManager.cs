@@ -52,10 +52,8 @@ public class PortManager : Singleton<PortManager>
     private void BindMethod(object objClass)
     {
         Type type = objClass.GetType();
-        string name = objClass.ToString();
         MethodInfo[] methods = type.GetMethods();
-        MethodInfo[] array = methods;
-        foreach (MethodInfo methodInfo in array)
+        foreach (MethodInfo methodInfo in methods)
         {
             Attribute customAttribute = Attribute.GetCustomAttribute(methodInfo, typeof(NetBack));
             if (customAttribute != null)

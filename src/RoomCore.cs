@@ -272,8 +272,7 @@ public class RoomCore : Singleton<RoomCore> {
 
     public void OnRoomPollFrame(netprotocol.Room_PollFrameToC data){
         NetCore.FrameConnect.ManualShutdown();
-        bool flag = _frameBuffer.AddLostList(LocalFrameImpl.Convert(data.frame_list));
-        if (!flag){
+        if (!_frameBuffer.AddLostList(LocalFrameImpl.Convert(data.frame_list))){
             Debug.LogError("补帧失败!!!!!!!!!!!!!!!");
         }
     }

@@ -41,7 +41,7 @@ using netprotocol;
                 // Time.time is scaled game time, so a heartbeat goes every 20 game seconds and
                 // stops while timeScale is 0. _lastHeartbeatTm starts at 0, so the first heartbeat
                 // goes once 20 seconds have passed since startup.
-                if (Time.time - _lastHeartbeatTm >= 20)
+                if (Time.time - _lastHeartbeatTm >= NetCore._HEARTBEAT_TIME)
                 {
                     HeartBeatToS heartBeat = new HeartBeatToS();
                     SendMsg(heartBeat);

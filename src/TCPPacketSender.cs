@@ -77,9 +77,9 @@ public class TCPPacketSender
     {
         // Message 4 jumps the queue. Only one of them is kept at the head, so a new one replaces
         // an older unsent or pending one.
-        if (msgID == 4)
+        if (msgID == (int)netprotocol.MessageId.Reconnect)
         {
-            if (_requstQueue.Count > 0 && _requstQueue[0].MsgID == 4)
+            if (_requstQueue.Count > 0 && _requstQueue[0].MsgID == (int)netprotocol.MessageId.Reconnect)
             {
                 RemoveMsg(_requstQueue[0]);
             }
@@ -150,7 +150,7 @@ public class TCPPacketSender
         RequestRawData requestRawData = _requstQueue[0];
         // The head is treated as timed out when 5 seconds have passed since it was sent. An unsent
         // head still holds -1, so it counts as timed out too.
-        bool result = UnityEngine.Time.time - requestRawData.PendingTime > 5f;
+        bool result = UnityEngine.Time.time - requestRawData.PendingTime > NetCore._WAIT_SERVER_RESPONSE_TIME;
         if (result)
         {
             // Clearing every PendingTime makes PacketPending resend the head on its next call.

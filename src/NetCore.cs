@@ -188,12 +188,9 @@ public class NetCore
 
     public static AddressFamily GetIPAddrInfo(ref string ipvAddr)
     {
-        string[] str = null;
-
-        string _temp = getIPAddrInfo(ipvAddr);
-        str = _temp.Split('_');
-        ipvAddr = str[0];
-        switch (str[1])
+        string[] parts = getIPAddrInfo(ipvAddr).Split('_');
+        ipvAddr = parts[0];
+        switch (parts[1])
         {
             case "ipv4": return AddressFamily.InterNetwork;
             case "ipv6": return AddressFamily.InterNetworkV6;
@@ -205,10 +202,8 @@ public class NetCore
 
     static string getIPAddrInfo(string ipAddr)
     {
-        var address = string.Empty;
-
         // Always tags the address as IPv4.
-        address = ipAddr + "_ipv4";
+        var address = ipAddr + "_ipv4";
 
         UnityEngine.Debug.LogFormat("get ipaddr : {0}", address);
 

@@ -67,7 +67,7 @@ using System.Collections.Generic;
             //服务器返回的协议名称
             string readName = MessageHelper.Instance.GetName(msgID);
             //服务器返回的协议长度
-            int length = (int)len - (2 + 2 + 2) - 4; 
+            int length = len - (2 + 2 + 2) - 4; 
             //取出协议
             byte[] msg = ByteHelper.ReadBytes(data, readIndex, length);
             //发送该协议 

@@ -15,7 +15,6 @@
         /// <param name="msgID">协议ID，用来序列化具体的数据</param>  
         public byte[] Getpack(object protobufObject ,ushort msgID)
         {
-            MsgReplyData msgReply = TCPPacketParser.Instance.GetReplyData(msgID);
             ushort mark = 1;
             ushort len = 0;
             // env is raised before it is written, so the first packet carries 2.

@@ -20,7 +20,6 @@ public class UDPClient : ConnectBase
 
     public void InitClient()
     {
-        SocketCallBack callBack = new SocketCallBack();
         // Incoming datagrams go to the dispatcher from the receive thread. Update drains them on
         // the caller's thread.
         _dispatcher = new SocketEventDispatcher(getServerMessage, false);
@@ -51,11 +50,11 @@ public class UDPClient : ConnectBase
 
     public override void SendMsg(object msgObject)
     {
-        int iD = Singleton<MessageHelper>.Instance.GetID(msgObject.ToString());
-        string name = Singleton<MessageHelper>.Instance.GetName(iD);
+        int msgID = Singleton<MessageHelper>.Instance.GetID(msgObject.ToString());
+        string name = Singleton<MessageHelper>.Instance.GetName(msgID);
         // The ID is cast to ushort, so -1 from an unknown name becomes 65535.
-        byte[] data = Singleton<UDPPacketBuilder>.Instance.Getpack(msgObject, (ushort)iD);
-        _packetSender.SendRequir(data, iD);
+        byte[] data = Singleton<UDPPacketBuilder>.Instance.Getpack(msgObject, (ushort)msgID);
+        _packetSender.SendRequir(data, msgID);
     }
 
     public void Close()

@@ -70,8 +70,6 @@ using UnityEngine.Events;
         /// </summary>
         public virtual void InitClient()
         {
-          SocketCallBack calllback = new SocketCallBack();
-      
           // Received bytes are buffered in the dispatcher, which hands them to getServerMessage
           // for parsing.
           _dispatcher = new SocketEventDispatcher(getServerMessage, true);  

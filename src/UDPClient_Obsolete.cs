@@ -41,8 +41,8 @@ public class UDPClient_Obsolete : SingletonUnity<UDPClient_Obsolete>
         byte[] body = new byte[bodyLength];
         Array.Copy(message, 2, body, 0, bodyLength);
         string name = Singleton<MessageHelper>.Instance.GetName(mainID);
-        object o = NetCore.ProtobufUtility.Deserialize(body, name);
-        Messenger<object>.Invoke(name, o);
+        object msgObject = NetCore.ProtobufUtility.Deserialize(body, name);
+        Messenger<object>.Invoke(name, msgObject);
     }
 
     public void InitClient()

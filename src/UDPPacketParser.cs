@@ -24,7 +24,7 @@ public class UDPPacketParser : Singleton<UDPPacketParser>
 
     private void SendMessage(string name, byte[] objData)
     {
-        object o = NetCore.ProtobufUtility.Deserialize(objData, name);
-        Messenger<object>.Invoke(name, o);
+        object msgObject = NetCore.ProtobufUtility.Deserialize(objData, name);
+        Messenger<object>.Invoke(name, msgObject);
     }
 }

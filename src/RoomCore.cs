@@ -121,7 +121,6 @@ public class RoomCore : Singleton<RoomCore> {
 
         _gameStart = false;
 
-        GameLog gl = new GameLog();
         _frameBuffer = new FrameBuffer();
         _frameBuffer.Init(r.fps, r.frame_redundance, null);
         

@@ -121,7 +121,6 @@ public class RoomCore : Singleton<RoomCore> {
 
         _gameStart = false;
 
-        GameLog gl = new GameLog();
         _frameBuffer = new FrameBuffer();
         _frameBuffer.Init(r.fps, r.frame_redundance, null);
         
@@ -272,8 +271,7 @@ public class RoomCore : Singleton<RoomCore> {
 
     public void OnRoomPollFrame(netprotocol.Room_PollFrameToC data){
         NetCore.FrameConnect.ManualShutdown();
-        bool flag = _frameBuffer.AddLostList(LocalFrameImpl.Convert(data.frame_list));
-        if (!flag){
+        if (!_frameBuffer.AddLostList(LocalFrameImpl.Convert(data.frame_list))){
             Debug.LogError("补帧失败!!!!!!!!!!!!!!!");
         }
     }

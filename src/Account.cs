@@ -102,7 +102,7 @@ public class Account : Singleton<Account>
     /// </summary>
     public int SkinIdOfRole(int tid, int n)
     {
-        return (tid - 1) * 20 + n;
+        return (tid - 1) * (int)SkinConf.MaxSkinEachRole + n;
     }
 
     public MissionDaily GetMissionDaily()

@@ -28,9 +28,9 @@ public class Locomotor : ComponentBase
 		Stop();
 		if (shouldOrtho)
 		{//纠正为正的
-			var a = Mathf.Abs(direction.x);
-			var b = Mathf.Abs(direction.y);
-			if ( a > b)
+			var absX = Mathf.Abs(direction.x);
+			var absY = Mathf.Abs(direction.y);
+			if ( absX > absY)
 			{
 				direction.y = 0;
 			}

@@ -15,12 +15,12 @@ public class Item : Entity
 	}
 
 	/*-------------- instance field --------------*/
-	private Item.ItemAttibute _attribute;
+	private ItemAttibute _attribute;
 	private int _takenExp;
 	private Action<Item, Entity> _callback;
 
 	/*-------------- public property --------------*/
-	public Item.ItemAttibute Attribute
+	public ItemAttibute Attribute
 	{
 		get { return _attribute; }
 		set  { _attribute = value; }
@@ -48,7 +48,7 @@ public class Item : Entity
 			return null;
 		}
 		
-		Item.ItemAttibute attr = new Item.ItemAttibute();
+		ItemAttibute attr = new ItemAttibute();
 		attr.id = id;
 		attr.name = itemTabel._tabel[id].name;
 		attr.soundName = itemTabel._tabel[id].sound;

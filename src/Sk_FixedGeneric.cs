@@ -40,7 +40,7 @@ public class Sk_FixedGeneric : SkillBase
 			facing = (enemy.Position - Player.Position).normalized;
 		}
 
-		var bullet = SingletonUnity<GameCore>.Instance.AddBullet(_bulletPrefab, Player) as Bullet;
+		var bullet = SingletonUnity<GameCore>.Instance.AddBullet(_bulletPrefab, Player);
 		bullet.SpeedScale = 1f + _speedScaleIncre;
 		bullet.LeadStunTime = 1.5f + _leadStuntimeIncre;
 		bullet.Component<Locomotor>().MoveTowards(facing);

@@ -30,7 +30,7 @@ public class Sk_SuperNinja : SkillBase
 			// facing.
 			var info = Player.PlayerInfo.Clone();
 			info.character = AI.Character.RandomOne();
-			_shadow = SingletonUnity<GameCore>.Instance.AddPlayer(Player.Camp, info, Player.Position) as GamePlayer;
+			_shadow = SingletonUnity<GameCore>.Instance.AddPlayer(Player.Camp, info, Player.Position);
 			_shadow.OnUsingSkill(0.633f, 0.633f, null, "born", Player.Facing.x > 0);
 			_shadow.RelationId = Player.ID;
 			_shadow.Skill.Remove(ESkillType.Passive);

@@ -12,9 +12,9 @@ public class Sk_Super_Gridder : SkillBase
 		// caster.
 		if (Player.isHostile(guy) && (guy as GamePlayer).isTouchable())
 		{
-			var xp = Mathf.Abs(guy.Position.x - Player.Position.x);
-			var zp = Mathf.Abs(guy.Position.y - Player.Position.y);
-			return xp < 1 || zp < 1;
+			var dx = Mathf.Abs(guy.Position.x - Player.Position.x);
+			var dy = Mathf.Abs(guy.Position.y - Player.Position.y);
+			return dx < 1 || dy < 1;
 		}
 		return false;
 	}
@@ -57,7 +57,7 @@ public class Sk_Super_Gridder : SkillBase
 			// last bullet's flight time.
 			for (var i = 0; i < 4; ++i)
 			{
-				var bullet = SingletonUnity<GameCore>.Instance.AddBullet("Rugby", Player) as Bullet;
+				var bullet = SingletonUnity<GameCore>.Instance.AddBullet("Rugby", Player);
 				bullet.SetPosition(Player.Position);
 				bullet.Trans.rotation = Quaternion.Euler(0, 0, i * 90);
 				bullet.Component<Locomotor>().MoveTowards(bullet.Trans.right);

@@ -25,8 +25,7 @@ public class Bullet : Entity
     public static Bullet Create( string id )
     {
         // The prefab path is built from the id, for example "Bullet_" + "Hammer".
-        var obj  = LoaderBase.CreateObj< Bullet >(PathManager.BulletPath + "Bullet_" + id );
-        return obj;
+        return LoaderBase.CreateObj< Bullet >(PathManager.BulletPath + "Bullet_" + id );
     }
 
     public override void MarkDestroy ()

@@ -22,8 +22,7 @@ public class Sk_Passive_Xiaobai : SkillBase
 		if (eventType != EEntityEvent.UseItem)
 			return;
 		
-		float rand = RandomEx.Rand01();
-		if (rand > _dropProbability)
+		if (RandomEx.Rand01() > _dropProbability)
 			return;
 
 		string itemId = (string) param;

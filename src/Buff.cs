@@ -97,8 +97,7 @@ public class Buff : ComponentBase
     {
         for( int i = 0; i < _buffList.Count; ++ i )
         {
-            var p = _buffList[i];
-            p.OnRender();
+            _buffList[i].OnRender();
         }
     }
 
@@ -107,9 +106,9 @@ public class Buff : ComponentBase
         string str    = "\t\tBuff\r\n";
         string buffs  = string.Empty;
 
-        foreach (var kvp in _buffList)
+        foreach (var buff in _buffList)
         {
-            buffs += "\t\t\t" + kvp.ToString() + "\r\n";
+            buffs += "\t\t\t" + buff.ToString() + "\r\n";
         }
 
         return str + buffs;

@@ -211,9 +211,9 @@ public class Inventory : ComponentBase
         string str    = "\t\tInventory\r\n";
         string items  = string.Empty;
 
-        foreach (var kvp in _slotItemDic.Values)
+        foreach (var lst in _slotItemDic.Values)
         {
-            items += string.Format( "\t\t\t{0}:{1}\r\n", kvp[0].Attribute.id, kvp.Count );
+            items += string.Format( "\t\t\t{0}:{1}\r\n", lst[0].Attribute.id, lst.Count );
         }
 
         return str + items;

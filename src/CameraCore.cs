@@ -136,8 +136,8 @@ public class CameraCore : SingletonUnity<CameraCore> {
 
     void UpdateShaking()
     {
-        float duration = Mathf.Max(0, _shakingExpire - Time.realtimeSinceStartup);
-        if (duration > 0)
+        float timeLeft = Mathf.Max(0, _shakingExpire - Time.realtimeSinceStartup);
+        if (timeLeft > 0)
         {
 			Vector3 shakingOffset = Vector3.zero;		
 			shakingOffset.x = Mathf.Cos(Time.realtimeSinceStartup * 80f) * _shakingStrength;
@@ -149,38 +149,38 @@ public class CameraCore : SingletonUnity<CameraCore> {
 
 			// Decay falls from 1 to 0 as the shake ends; with half the duration left, 1 - (0.5)^2
 			// = 0.75.
-			float decay = 1f - Mathf.Pow((1f - duration / _shakingDuration), 2f);
+			float decay = 1f - Mathf.Pow((1f - timeLeft / _shakingDuration), 2f);
 			_cameraTransform.position += shakingOffset * decay;
         }
     }
 
     void UpdateZooming()
     {
-        float duration = Mathf.Max(0, _zoomExpire - Time.realtimeSinceStartup);
-        if (duration > 0)
+        float timeLeft = Mathf.Max(0, _zoomExpire - Time.realtimeSinceStartup);
+        if (timeLeft > 0)
         {
-            // Despite its name this is the elapsed fraction, 0 at the start and 1 at expiry.
-            float remainingProportion = 1 - duration / _zoomDuration;
+            // The elapsed fraction, 0 at the start and 1 at expiry.
+            float elapsedProportion = 1 - timeLeft / _zoomDuration;
 
             if (_zoomMethod == 0)
             {
                 float factor = Mathf.PI * 2;
                 // Method 0 eases in and out: t - sin(2πt)/(2π) gives 0 at t=0, 0.5 at t=0.5 and 1
                 // at t=1.
-                remainingProportion -= Mathf.Sin(remainingProportion * factor) / factor;
+                elapsedProportion -= Mathf.Sin(elapsedProportion * factor) / factor;
             }
             else
             {
                 // Method 1 stays near zero for most of the time; t=0.5 gives about 0.03.
-                remainingProportion = Mathf.Pow(remainingProportion, 5);
+                elapsedProportion = Mathf.Pow(elapsedProportion, 5);
             }
 
             // Lerping from the current size, not the start size, compounds the easing each frame.
-            mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, _zoomDest, remainingProportion);
+            mainCamera.orthographicSize = Mathf.Lerp(mainCamera.orthographicSize, _zoomDest, elapsedProportion);
             // Past 90%, a method 0 zoom chains into a 6 second zoom back to base size; a method 1
             // zoom instead queues the result window, which runs on every frame until the zoom
             // expires.
-            if (remainingProportion > 0.9f && !GameCore.Instance.GameStart)
+            if (elapsedProportion > 0.9f && !GameCore.Instance.GameStart)
             {
 				if(_zoomMethod != 1)
 				{
@@ -192,7 +192,7 @@ public class CameraCore : SingletonUnity<CameraCore> {
 				}
             }            
 
-            if (remainingProportion > 0.9f && GameCore.Instance.GameStart)
+            if (elapsedProportion > 0.9f && GameCore.Instance.GameStart)
             {
 				if(_zoomMethod != 1)
 				{

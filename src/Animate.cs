@@ -43,9 +43,9 @@ public class Animate : ComponentBase
     }
 
     // 角色隐身
-    public void SetVisible(bool b)
+    public void SetVisible(bool visible)
     {
-        gameObject.SetActive(b);
+        gameObject.SetActive(visible);
     }
 
     // flip
@@ -78,9 +78,9 @@ public class Animate : ComponentBase
         if (_sa == null)
             Initialize();
 
-        Spine.Animation a = _sa.AnimationState.Data.SkeletonData.FindAnimation(name);
+        Spine.Animation animation = _sa.AnimationState.Data.SkeletonData.FindAnimation(name);
         // An unknown name yields zero.
-        return a != null ? a.Duration : 0.0f;
+        return animation != null ? animation.Duration : 0.0f;
     }
 
     public override string ToString()
@@ -97,10 +97,10 @@ public class Animate : ComponentBase
 
         if (_sa.AnimationState.Tracks.Count > 0)
         {
-            Spine.TrackEntry te = _sa.AnimationState.GetCurrent(0);
+            Spine.TrackEntry current = _sa.AnimationState.GetCurrent(0);
             // When interruptSelf is set and track 0 still runs this same animation, it keeps
             // running and null is returned.
-            if (te != null && !te.IsComplete && te.Animation.Name == name && interruptSelf)
+            if (current != null && !current.IsComplete && current.Animation.Name == name && interruptSelf)
                 return null;
         }
 
@@ -131,19 +131,19 @@ public class Animate : ComponentBase
 
     private void reloadAnimationData()
     {
-        Spine.Unity.SkeletonRenderer r = _sa as Spine.Unity.SkeletonRenderer;
-        if (r)
+        Spine.Unity.SkeletonRenderer skeletonRenderer = _sa as Spine.Unity.SkeletonRenderer;
+        if (skeletonRenderer)
         {
-            if (r.skeletonDataAsset != null)
+            if (skeletonRenderer.skeletonDataAsset != null)
             {
-                foreach (Spine.Unity.AtlasAsset  a in r.skeletonDataAsset.atlasAssets)
-                    if (a != null)
-                        a.Clear();
+                foreach (Spine.Unity.AtlasAsset  atlas in skeletonRenderer.skeletonDataAsset.atlasAssets)
+                    if (atlas != null)
+                        atlas.Clear();
 
-                r.skeletonDataAsset.Clear();
+                skeletonRenderer.skeletonDataAsset.Clear();
             }
 
-            r.Initialize(true);
+            skeletonRenderer.Initialize(true);
         }
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// 玩家实体
@@ -530,7 +529,7 @@ public class GamePlayer : IntelligentEntity
 		// and _animate.Clean is skipped.
 		PlayAnimation("born", true);
 		// Camp A faces the default way; every other camp is mirrored.
-		FlipAnimation(Camp == EGameCamp.A ? false : true);
+		FlipAnimation(Camp != EGameCamp.A);
 
 		_locomotor = this.Component<Locomotor>();
 		_inventory = this.Component<Inventory>();
@@ -628,17 +627,17 @@ public class GamePlayer : IntelligentEntity
 			_animate.Clean();
 		}
 		// Camp A uses the bare resource name; other camps load a variant named "<skin>_<camp>".
-		string SKIN = string.Empty;
+		string skinName = string.Empty;
 		if (camp == EGameCamp.A)
-			SKIN = skin;
+			skinName = skin;
 		else
-			SKIN = string.Format ("{0}_{1}", skin, camp.ToString ());
-		_skin = LoaderBase.CreateObj (PathManager.AvatarSkinPath + SKIN);
-		_skin.name = SKIN;
+			skinName = string.Format ("{0}_{1}", skin, camp.ToString ());
+		_skin = LoaderBase.CreateObj (PathManager.AvatarSkinPath + skinName);
+		_skin.name = skinName;
 		// The offset is added before reparenting so the prefab's own offset is kept relative to
 		// the player.
 		_skin.transform.position = _skin.transform.position + Trans.position;
-		_skin.transform.SetParent(transform.transform);
+		_skin.transform.SetParent(transform);
 		_skin.transform.localScale = Vector3.one;
 	}
     #endregion
@@ -917,8 +916,7 @@ public class GamePlayer : IntelligentEntity
 	{
 		if (_timerNoTouch.Timeout)
 		{
-			bool usable = SingletonUnity<GameRuleCore>.Instance.OnClickOccupy(this);
-			if (usable)
+			if (SingletonUnity<GameRuleCore>.Instance.OnClickOccupy(this))
 			{
 				Buff.Remove("Stealth");
 				Component<Locomotor>().Stop();

@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Collections;
+using System.Collections.Generic;
 using AI;
 
 /// <summary>
@@ -20,7 +20,7 @@ public class IntelligentEntity : Entity
 	/// <summary>
 	/// 评估器(压栈-足以恢复上一个状态)
 	/// </summary>
-	System.Collections.Generic.Stack<GoalEvaluator[]> _evaluatorsStack;
+	Stack<GoalEvaluator[]> _evaluatorsStack;
 
     /// <summary>
     /// 为此实体添加大脑
@@ -31,7 +31,7 @@ public class IntelligentEntity : Entity
 	{
 		_brain = new Brain(this);
 		_regulator = new Regulator(brainUpdateFreq);
-		_evaluatorsStack = new System.Collections.Generic.Stack<GoalEvaluator[]>();
+		_evaluatorsStack = new Stack<GoalEvaluator[]>();
 		PushEvaluators(defaultEvaluators);
 	}
 

@@ -159,11 +159,9 @@ public class ThunderCloud : IntelligentEntity
 	public override void OnRender()
 	{
         // pos-lerp should be considered in render frame rate
-		Vector3 position = Trans.position;
 		// The render transform eases 5% toward the logical position each render frame, smoothing
 		// movement between logic ticks.
-		position = Vector3.Lerp(position, Position, 0.05f);
-        Trans.position = position;
+		Trans.position = Vector3.Lerp(Trans.position, Position, 0.05f);
 	}
 
     /// <summary>
